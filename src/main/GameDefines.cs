@@ -1,0 +1,7 @@
+namespace main
+{
+    public class GameDefines
+    {
+        public static bool ADMOB_ENABLE = false;
+    }
+}

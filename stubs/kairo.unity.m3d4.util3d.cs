@@ -1,0 +1,35 @@
+// Stand-in for the maker's kairo.unity.m3d4.util3d vector type: small working replacement.
+namespace kairo.unity.m3d4.util3d
+{
+    public class Vector3D
+    {
+        public float x_;
+        public float y_;
+        public float z_;
+
+        public Vector3D()
+        {
+        }
+
+        public void Add(Vector3D v)
+        {
+            x_ += v.x_;
+            y_ += v.y_;
+            z_ += v.z_;
+        }
+
+        public void Set(float x, float y, float z)
+        {
+            x_ = x;
+            y_ = y;
+            z_ = z;
+        }
+
+        public void Set(Vector3D v)
+        {
+            x_ = v.x_;
+            y_ = v.y_;
+            z_ = v.z_;
+        }
+    }
+}
