@@ -148,6 +148,10 @@ namespace data
                 case 5:
                 case 8:
                     return "撤去する場所を選んでください";
+                case 6:
+                    return "セールをする施設を選んでください";
+                case 7:
+                    return "リニューアルする施設を選んでください";
                 case 9:
                     return "移動する施設を選んでください";
                 case 10:

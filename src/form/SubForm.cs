@@ -289,7 +289,9 @@ namespace form
             }
             else
             {
-                game.ChangeState(this.cursor_ == 3 ? 6 : 7);
+                int state = this.cursor_ == 3 ? GameForm.STATE_SALE : GameForm.STATE_RENEWAL;
+                TenantData.ChangeTBMode(state);
+                game.ChangeState(state);
             }
             return true;
         }
@@ -311,6 +313,10 @@ namespace form
         private void DestructCapStone()
         {
             UserData udat = UserData.GetInstance();
+            if (this.value1_ >= udat.capStoneList_.Size())
+            {
+                return;
+            }
             int[] capStone = (int[])udat.capStoneList_.ElementAt(this.value1_);
             udat.capStoneList_.RemoveElementAt(this.value1_);
             udat.capstoneHaveNum_[capStone[3]]++;
@@ -330,7 +336,7 @@ namespace form
                 case 23: return "キャップストーンを撤去しますか";
                 case 24: return "お客情報";
                 case 25: return "従業員情報";
-                case 34: return "従業員トレーニング";
+                case 34: return "従業員トレーニング " + ClerkData.SKILL_NAME[this.value1_];
                 case 35: return "スタンプ";
                 case 37: return "カード";
                 case 39: return "スタンプ確認";
@@ -419,6 +425,19 @@ namespace form
             if (this.stampRequestData_ != null)
             {
                 lines.Add(this.stampRequestData_.name_ + (this.request_ != null ? "  スタンプ " + this.request_.stampNum_ : ""));
+            }
+            if (this.formType_ == 54)
+            {
+                UserData udat = UserData.GetInstance();
+                lines.Add(this.apdat_.countryData_[udat.tradeData_[2]].name_ + "  " + this.apdat_.clerkData_[udat.tradeData_[5]].name_);
+                for (int i = 0; i < udat.tradeItemData_.Size(); i++)
+                {
+                    lines.Add(this.apdat_.itemData_[((java.lang.JInteger)udat.tradeItemData_.ElementAt(i)).IntValue()].name_ + "  " + ((int[])udat.tradeResultData_.ElementAt(i))[2]);
+                }
+            }
+            if (this.formType_ == 101)
+            {
+                lines.Add(this.apdat_.itemData_[this.value1_].name_);
             }
             if (this.formType_ == 83 || this.formType_ == 84 || this.formType_ == 85)
             {

@@ -38,6 +38,8 @@ namespace game
 
         public const float FLING_DECAY = 0.85f;
 
+        public const int HALF_VIEW = 120;
+
         private static Camera instance_;
 
         private static int[] drawCenter_ = new int[]{120, 120};
@@ -76,7 +78,7 @@ namespace game
             camera_address = new int[2];
             camera_gopos = new int[2];
             camera_cpos = new int[2];
-            CAMERA_RECT = new int[][]{new int[]{Map.WIDTH * T_W - 120, Map.HEIGHT * TR_H}, new int[]{120, 80}};
+            CAMERA_RECT = new int[][]{new int[]{Map.WIDTH * T_W, Map.HEIGHT * TR_H + HALF_VIEW}, new int[]{0, -40}};
             CAMERA_LIMIT = true;
             pos = new Vector3D();
             old_pos = new Vector3D();
@@ -153,8 +155,9 @@ namespace game
                 this.subHuman_ = null;
                 cursor_pos.x_ += dx * T_W;
                 cursor_pos.y_ += dy * TR_H;
-                this.SetCameraRect();
             }
+            this.SetCameraRect();
+            this.UpdateCursorAddress(dx != 0 || dy != 0);
             if (this.state_ == 1)
             {
                 if (this.subHuman_ == null)
@@ -189,8 +192,8 @@ namespace game
             }
             if (CAMERA_LIMIT && !form.cameraIsTouch_ && !form.view_.CheckFirstTouch(17))
             {
-                pos.x_ += (Math.Max(CAMERA_RECT[1][0], Math.Min(CAMERA_RECT[0][0], pos.x_)) - pos.x_) / 4f;
-                pos.y_ += (Math.Max(CAMERA_RECT[1][1], Math.Min(CAMERA_RECT[0][1], pos.y_)) - pos.y_) / 4f;
+                pos.x_ += (Math.Max(CAMERA_RECT[1][0] + HALF_VIEW, Math.Min(CAMERA_RECT[0][0] - HALF_VIEW, pos.x_)) - pos.x_) / 4f;
+                pos.y_ += (Math.Max(CAMERA_RECT[1][1] + HALF_VIEW, Math.Min(CAMERA_RECT[0][1] - HALF_VIEW, pos.y_)) - pos.y_) / 4f;
             }
         }
 
@@ -232,11 +235,11 @@ namespace game
         public int CheckOutOfArea()
         {
             int result = 0;
-            if (pos.x_ < CAMERA_RECT[1][0] || pos.x_ > CAMERA_RECT[0][0])
+            if (pos.x_ < CAMERA_RECT[1][0] + HALF_VIEW || pos.x_ > CAMERA_RECT[0][0] - HALF_VIEW)
             {
                 result |= 1;
             }
-            if (pos.y_ < CAMERA_RECT[1][1] || pos.y_ > CAMERA_RECT[0][1])
+            if (pos.y_ < CAMERA_RECT[1][1] + HALF_VIEW || pos.y_ > CAMERA_RECT[0][1] - HALF_VIEW)
             {
                 result |= 2;
             }
@@ -247,15 +250,27 @@ namespace game
         {
             cursor_pos.x_ = Math.Max(0, Math.Min(Map.WIDTH * T_W - 1, cursor_pos.x_));
             cursor_pos.y_ = Math.Max(0, Math.Min(Map.HEIGHT * TR_H - 1, cursor_pos.y_));
+        }
+
+        // Once a frame: the cursor's chip becomes camera_address (a touch moves the cursor, the chip follows next
+        // frame, so a build-mode touch can tell the cursor's old chip); on the main screen it selects the tenant
+        // there and, after a key move, the human standing there (a touch selects humans by GetTouchHuman).
+        private void UpdateCursorAddress(bool keyMoved)
+        {
             Camera.ConvertScreenToAddress(new int[]{(int)cursor_pos.x_, (int)cursor_pos.y_}, camera_address);
             AppData apdat = AppData.GetInstance();
             if (apdat.frmGame_.state_ != 0 || this.state_ != 0)
             {
                 return;
             }
+            this.subTenant_ = apdat.mapchip_[camera_address[1]][camera_address[0]].GetTenant();
+            if (this.subTenant_ != null && this.subHuman_ == null)
+            {
+                this.lastTenant_ = this.subTenant_;
+                this.lastTouchType_ = 2;
+            }
             UserData udat = UserData.GetInstance();
-            this.subHuman_ = null;
-            for (int i = 0; i < udat.humans_.Size() && this.subHuman_ == null; i++)
+            for (int i = 0; keyMoved && i < udat.humans_.Size() && this.subHuman_ == null; i++)
             {
                 Human human = (Human)udat.humans_.ElementAt(i);
                 if (human.address_[0] == camera_address[0] && human.address_[1] == camera_address[1])
@@ -264,12 +279,6 @@ namespace game
                     this.lastHuman_ = human;
                     this.lastTouchType_ = 1;
                 }
-            }
-            this.subTenant_ = this.subHuman_ == null ? apdat.mapchip_[camera_address[1]][camera_address[0]].GetTenant() : null;
-            if (this.subTenant_ != null)
-            {
-                this.lastTenant_ = this.subTenant_;
-                this.lastTouchType_ = 2;
             }
         }
     }

@@ -260,7 +260,7 @@ namespace game
         {
             AppData apdat = AppData.GetInstance();
             Tenant entrance = this.GetEntrance();
-            if (HUMAN_APPEAR == 1 && entrance != null && this.humans_.Size() < HUMAN_MAX && ++this.appearCnt_ >= this.GetAppearInterval())
+            if (HUMAN_APPEAR == 1 && entrance != null && this.humans_.Size() < HUMAN_MAX && (++this.appearCnt_ >= this.GetAppearInterval() || DEBUG_CHECK_LOAD == 1))
             {
                 this.appearCnt_ = 0;
                 List<CustomerData> appeared = new List<CustomerData>(Array.FindAll(apdat.customerData_, c => c.state_ == 2));
@@ -276,6 +276,9 @@ namespace game
                 if (BitUtil.Check(human.flag_, Human.FLAG_LEAVE))
                 {
                     this.humans_.RemoveElementAt(i);
+                    Camera camera = Camera.GetInstance();
+                    camera.subHuman_ = camera.subHuman_ == human ? null : camera.subHuman_;
+                    camera.lastHuman_ = camera.lastHuman_ == human ? null : camera.lastHuman_;
                 }
             }
             for (int i = this.tenantList_.Size() - 1; i >= 0; i--)
@@ -659,16 +662,17 @@ namespace game
                     int edge = 0;
                     edge |= Mapchip.IsExistObj(Mapchip.GetMapchip(x - 1, y)) ? 1 : 0;
                     edge |= Mapchip.IsExistObj(Mapchip.GetMapchip(x + 1, y)) ? 2 : 0;
-                    edge |= Mapchip.IsExistObj(up) && (up.GetStair() != null || (UserData.IsElevator(mapchip) && UserData.IsElevator(up))) ? 4 : 0;
-                    edge |= Mapchip.IsExistObj(down) && (mapchip.GetStair() != null || (UserData.IsElevator(mapchip) && UserData.IsElevator(down))) ? 8 : 0;
+                    edge |= Mapchip.IsExistObj(up) && (up.GetStair() != null || (UserData.IsElevator(mapchip, true) && UserData.IsElevator(up, false))) ? 4 : 0;
+                    edge |= Mapchip.IsExistObj(down) && (mapchip.GetStair() != null || (UserData.IsElevator(mapchip, false) && UserData.IsElevator(down, true))) ? 8 : 0;
                     this.nodeEdge_[y][x] = edge;
                 }
             }
         }
 
-        private static bool IsElevator(Mapchip mapchip)
+        // an open elevator chip also reaches the one above it under construction, so that a line is built from below
+        private static bool IsElevator(Mapchip mapchip, bool open)
         {
-            return mapchip.GetTenant() != null && mapchip.GetTenant().state_ != 0 && BitUtil.Check(mapchip.GetTenant().GetTenantData().flag_, 64);
+            return mapchip.GetTenant() != null && (!open || mapchip.GetTenant().state_ != 0) && BitUtil.Check(mapchip.GetTenant().GetTenantData().flag_, 64);
         }
 
         public List<int[]> FindPath(int[] from, int[] to)

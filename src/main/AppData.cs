@@ -403,7 +403,13 @@ namespace main
                 return false;
             }
             MyCanvas canvas = top.canvas_;
-            return (canvas.CheckKeyPulse(MyCanvas.VK_SOFT1) && top.softLabel_[0] == softLabels_[index]) || (canvas.CheckKeyPulse(MyCanvas.VK_SOFT2) && top.softLabel_[1] == softLabels_[index]);
+            bool pushed = (canvas.CheckKeyPulse(MyCanvas.VK_SOFT1) && top.softLabel_[0] == softLabels_[index]) || (canvas.CheckKeyPulse(MyCanvas.VK_SOFT2) && top.softLabel_[1] == softLabels_[index]);
+            if (pushed)
+            {
+                // one press acts once: a label changed by it (cancel -> メニュー) must not take the same press
+                canvas.DecideKeyState();
+            }
+            return pushed;
         }
 
         public void UpdateEffect()
