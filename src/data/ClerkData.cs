@@ -6,7 +6,7 @@ namespace data
 {
     public class ClerkData
     {
-        public static string[] POLICY_NAME = new string[]{"運搬", "接客", "発掘", "休憩"};
+        public static string[] POLICY_NAME = new string[]{"接客", "運搬", "発掘", "休憩"};
 
         public static string[] SKILL_NAME = new string[]{"建築", "接客", "発掘", "工芸"};
 
@@ -15,6 +15,12 @@ namespace data
         public static int[] WORK_RATE = new int[]{10, 30, 5};
 
         public static int[] DIG_HAMMER_IMG = new int[]{0, 1, 2};
+
+        public const int WORK_SERVE = 0;
+
+        public const int WORK_CARRY = 1;
+
+        public const int WORK_DIG = 2;
 
         public const int WORK_SHOPPING = 4;
 
@@ -51,6 +57,7 @@ namespace data
             this.flag_ = int.Parse(row[2]);
             this.state_ = int.Parse(row[3]);
             this.policy_ = int.Parse(row[4]);
+            this.work_ = this.policy_;
             this.imgId_ = int.Parse(row[5]);
             this.salary_ = int.Parse(row[6]);
             this.appearYear_ = int.Parse(row[7]);

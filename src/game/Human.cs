@@ -16,7 +16,7 @@ namespace game
 
         public static string[] OBJTYPE_NAME = new string[]{"従業員", "お客"};
 
-        public static string[] SEB_NAME = new string[]{"立つ", "歩く", "運ぶ", "喜ぶ", "休む", "積む", "買う", "悲しむ", "働く", "掘る"};
+        public static string[] SEB_NAME = new string[]{"立つ", "歩く", "運ぶ", "喜ぶ", "休む", "積む", "買う", "悲しむ", "働く", "買い物"};
 
         public static int[][] HUMAN_ANIME = new int[][]{new int[]{0}, new int[]{0, 1, 2, 1}, new int[]{0, 1, 2, 1}, new int[]{0, 1}, new int[]{0}, new int[]{0, 1}, new int[]{0, 1}, new int[]{0}, new int[]{0, 1, 2}, new int[]{0, 1, 2}};
 
@@ -38,7 +38,7 @@ namespace game
 
         public const int SEB_WORK = 8;
 
-        public const int SEB_DIG = 9;
+        public const int SEB_SHOPPING = 9;
 
         public const int FLAG_LEAVE = 1;
 
@@ -93,15 +93,15 @@ namespace game
             switch (fukidashiId)
             {
                 case 14:
-                    return "石を運ぶぞ";
+                    return "いらっしゃいませ";
                 case 15:
                     return "石を運んでます";
                 case 16:
-                    return "石を積んでます";
+                    return "石を集めてます";
                 case 17:
-                    return "ほり進めるぞ";
-                case 18:
                     return "ひと休み";
+                case 18:
+                    return "お買い物中";
                 case 19:
                     return "お仕事中";
                 case 22:
@@ -201,7 +201,7 @@ namespace game
             if (this.phase_ == 1 && this.target_ != null)
             {
                 this.phase_ = 0;
-                if (this.haveStone_ > 0 && this.target_.state_ == 0 && udat.tenantList_.Contains(this.target_) && this.SameAddress(this.target_.baseAddress_))
+                if (this.haveStone_ > 0 && this.target_.stoneIn_ < this.target_.buildStoneNum_ && udat.tenantList_.Contains(this.target_) && this.SameAddress(this.target_.baseAddress_))
                 {
                     this.target_.AddStone(this.haveStone_);
                     this.haveStone_ = 0;
@@ -215,9 +215,9 @@ namespace game
                 this.target_ = null;
             }
             this.flag_ &= ~FLAG_STOP_STONE;
-            if (this.haveStone_ > 0 || clerkData.work_ == 0)
+            if (this.haveStone_ > 0 || clerkData.work_ == ClerkData.WORK_CARRY)
             {
-                Tenant site = udat.FindSiteNeedStone();
+                Tenant site = udat.FindSiteNeedStone(this);
                 int[] source = this.haveStone_ > 0 ? null : udat.FindStoneSource();
                 if (site != null && (this.haveStone_ > 0 || source != null))
                 {
@@ -235,13 +235,13 @@ namespace game
             }
             clerkData.ChooseWork();
             Tenant shop = udat.ChooseShop(false);
-            if ((clerkData.work_ == 1 || clerkData.work_ == ClerkData.WORK_SHOPPING) && shop != null && this.GoTo(shop.baseAddress_))
+            if ((clerkData.work_ == ClerkData.WORK_SERVE || clerkData.work_ == ClerkData.WORK_SHOPPING) && shop != null && this.GoTo(shop.baseAddress_))
             {
-                this.seb_ = SEB_WORK;
+                this.seb_ = clerkData.work_ == ClerkData.WORK_SERVE ? SEB_WORK : SEB_SHOPPING;
             }
             else if (room != null && this.GoTo(room.baseAddress_))
             {
-                this.seb_ = clerkData.work_ == 2 ? SEB_DIG : SEB_ROOM;
+                this.seb_ = SEB_ROOM;
             }
             this.wait_ = 120;
         }

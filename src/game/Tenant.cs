@@ -16,6 +16,8 @@ namespace game
 
         public static int SALE_TIME = 10800 / AppData.FRAME_TIME1;
 
+        public const int EF_CS_TIME = 24;
+
         public const int CAPSTONE_BONUS = 10;
 
         public const int RENEWAL_PARAM = 5;
@@ -39,6 +41,8 @@ namespace game
         public int stoneIn_;
 
         public bool temp_capStoneBonusEffect;
+
+        public int efCsCnt_;
 
         public bool outTriangle_;
 
@@ -77,6 +81,11 @@ namespace game
         {
             int top = cpos[1] - Camera.TR_H * this.tenantData_.sizeH_;
             Tenant.DrawTenant(g, this.tenantData_, cpos[0], top, this.inversion_);
+            int efCnt = this.efCsCnt_ - UserData.DEBUG_EFCS_WAIT_TENANT_ADD;
+            if (this.temp_capStoneBonusEffect && efCnt >= 0)
+            {
+                Tenant.Draw_efSetCapStone_tenant(g, new int[]{cpos[0], top}, efCnt * EF_CS_DATA.Length / EF_CS_TIME, this.tenantData_);
+            }
             if (this.state_ == 0)
             {
                 g.DrawString("工事中" + this.stoneIn_ + "/" + this.buildStoneNum_, (float)(cpos[0] + 2), (float)(top + 14));
@@ -146,6 +155,7 @@ namespace game
                 Tenant tenant = (Tenant)udat.tenantList_.ElementAt(i);
                 bool under = tenant.baseAddress_[1] <= capStone[1] && tenant.baseAddress_[0] + tenant.tenantData_.sizeW_ - 1 >= capStone[0] && tenant.baseAddress_[0] <= capStone[0] + capStone[2];
                 tenant.temp_capStoneBonusEffect = flag && under;
+                tenant.efCsCnt_ = 0;
                 if (under)
                 {
                     tenant.capStoneBonus_ += flag ? CAPSTONE_BONUS : -CAPSTONE_BONUS;
@@ -238,7 +248,13 @@ namespace game
             {
                 this.Open();
                 UserData.GetInstance().Update_calNeedData();
+                UserData.GetInstance().Update_nodeEdge();
+                PowerSpotData.SetPowerSpotData(true);
                 AppData.GetInstance().frmGame_.SetAllDraw();
+            }
+            if (this.temp_capStoneBonusEffect && ++this.efCsCnt_ >= UserData.DEBUG_EFCS_WAIT_TENANT_ADD + EF_CS_TIME)
+            {
+                this.temp_capStoneBonusEffect = false;
             }
             if (this.saleState_ == 1 && ++this.saleCnt_ >= SALE_TIME)
             {

@@ -189,12 +189,17 @@ namespace game
             return null;
         }
 
-        public Tenant FindSiteNeedStone()
+        public Tenant FindSiteNeedStone(Human carrier)
         {
             for (int i = 0; i < this.tenantList_.Size(); i++)
             {
                 Tenant tenant = (Tenant)this.tenantList_.ElementAt(i);
-                if (tenant.state_ == 0 && tenant.stoneIn_ < tenant.buildStoneNum_)
+                int coming = 0;
+                for (int j = 0; j < this.humans_.Size(); j++)
+                {
+                    coming += this.humans_.ElementAt(j) != carrier && ((Human)this.humans_.ElementAt(j)).target_ == tenant ? 1 : 0;
+                }
+                if (tenant.state_ == 0 && tenant.stoneIn_ + coming < tenant.buildStoneNum_)
                 {
                     return tenant;
                 }
@@ -488,7 +493,7 @@ namespace game
                 if (clerk.state_ == 2)
                 {
                     clerkNum++;
-                    digNum += clerk.work_ == 2 ? 1 : 0;
+                    digNum += clerk.work_ == ClerkData.WORK_DIG ? 1 : 0;
                     for (int i = 0; i < skillTop.Length; i++)
                     {
                         skillTop[i] = System.Math.Max(skillTop[i], clerk.skill_[i]);

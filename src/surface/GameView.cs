@@ -45,7 +45,7 @@ namespace surface
             {
                 TouchEffect effect = (TouchEffect)this.effects_.ElementAt(i);
                 Human human = effect.arg_ as Human;
-                if (effect.time_ == 0 || (human != null && !UserData.GetInstance().humans_.Contains(human)))
+                if (effect.time_ == 0 || (human != null && (!UserData.GetInstance().humans_.Contains(human) || Camera.GetInstance().subHuman_ != human)))
                 {
                     this.effects_.RemoveElementAt(i);
                     continue;
