@@ -47,7 +47,7 @@ namespace tests
         public void Dispose()
         {
             UserData.DEBUG_DISP_CAMERAADDRESS = UserData.DEBUG_REQUEST_OK = UserData.DEBUG_NOT_STAMP = UserData.DEBUG_CALNEED_MAX = 0;
-            UserData.DEBUG_CHECK_LOAD = UserData.DEBUG_TRADEFINISH = UserData.DEBUG_EFCS_WAIT_TENANT_ADD = 0;
+            UserData.DEBUG_CHECK_LOAD = UserData.DEBUG_TRADEFINISH = UserData.DEBUG_EFCS_WAIT_TENANT_ADD = UserData.DEBUG_RANKUP_OK = 0;
             UserData.HUMAN_APPEAR = 1;
             GameForm.SHOW_DEBUGDRAW2 = GameForm.SHOW_DEBUGDRAW = GameForm.SHOW_FPS = GameForm.SHOW_MEMORY = 0;
             GameForm.SHOW_PROCTIME = GameForm.SHOW_PDTIME = GameForm.SHOW_DRAWNUM = 0;
@@ -142,6 +142,12 @@ namespace tests
             UserData.DEBUG_TRADEFINISH = 1;
             play.Run("frames 1");
             Assert.Equal(2, udat.tradeData_[0]);
+            udat.AddSpPyaramidParam(0, UserData.RANK_POWER[1]);
+            udat.SetPyramidCharmAndPPower();
+            Assert.Equal(1, udat.pyramidRank_);
+            UserData.DEBUG_RANKUP_OK = 1;
+            udat.SetPyramidCharmAndPPower();
+            Assert.Equal(2, udat.pyramidRank_);
         }
 
         [Fact]

@@ -33,6 +33,8 @@ namespace game
 
         public static string[] PRANK_NAME = new string[]{"砂の山", "石塚", "小ピラミッド", "中ピラミッド", "大ピラミッド", "王のピラミッド", "伝説のピラミッド"};
 
+        public static int[] RANK_POWER = new int[]{0, 50, 150, 400, 1000, 2500, 6000};
+
         public static Human dispHuman_ = new Human(Human.OBJTYPE_CLERK, 0, new int[2]);
 
         public static int DEBUG_DISP_ADDRESSLINE;
@@ -328,6 +330,13 @@ namespace game
             }
             this.dispPyramidParam_[0] = charm;
             this.dispPyramidParam_[1] = power;
+            if (this.pyramidRank_ < PRANK_NAME.Length - 1 && (power >= RANK_POWER[this.pyramidRank_ + 1] || DEBUG_RANKUP_OK == 1))
+            {
+                if (++this.pyramidRank_ <= this.rankUpMonth_.Length)
+                {
+                    this.rankUpMonth_[this.pyramidRank_ - 1] = this.GetElapsedMonth();
+                }
+            }
         }
 
         public bool ChHitCapstone(int x, int y, int[] capStone)
@@ -498,13 +507,6 @@ namespace game
                     {
                         skillTop[i] = System.Math.Max(skillTop[i], clerk.skill_[i]);
                     }
-                }
-            }
-            for (int r = 1; r <= this.rankUpMonth_.Length; r++)
-            {
-                if (this.pyramidRank_ >= r && this.rankUpMonth_[r - 1] == 0)
-                {
-                    this.rankUpMonth_[r - 1] = this.GetElapsedMonth();
                 }
             }
             int stoneNum = this.truckStoneNum_;
