@@ -47,7 +47,7 @@ namespace tests
         public void Dispose()
         {
             UserData.DEBUG_DISP_CAMERAADDRESS = UserData.DEBUG_REQUEST_OK = UserData.DEBUG_NOT_STAMP = UserData.DEBUG_CALNEED_MAX = 0;
-            UserData.DEBUG_CHECK_LOAD = UserData.DEBUG_TRADEFINISH = UserData.DEBUG_EFCS_WAIT_TENANT_ADD = UserData.DEBUG_RANKUP_OK = 0;
+            UserData.DEBUG_CHECK_LOAD = UserData.DEBUG_TRADEFINISH = UserData.DEBUG_EFCS_WAIT_TENANT_ADD = UserData.DEBUG_RANKUP_OK = UserData.DEBUG_CRAFTCREATE_CUT = 0;
             UserData.HUMAN_APPEAR = 1;
             GameForm.SHOW_DEBUGDRAW2 = GameForm.SHOW_DEBUGDRAW = GameForm.SHOW_FPS = GameForm.SHOW_MEMORY = 0;
             GameForm.SHOW_PROCTIME = GameForm.SHOW_PDTIME = GameForm.SHOW_DRAWNUM = 0;
@@ -148,6 +148,14 @@ namespace tests
             UserData.DEBUG_RANKUP_OK = 1;
             udat.SetPyramidCharmAndPPower();
             Assert.Equal(2, udat.pyramidRank_);
+            ClerkData clerk = play.apdat_.clerkData_[0];
+            int windows = udat.rbWindowList.Size();
+            clerk.Update_business();
+            Assert.Equal(windows, udat.rbWindowList.Size());
+            UserData.DEBUG_CRAFTCREATE_CUT = 1;
+            clerk.Update_business();
+            int[] window = (int[])udat.rbWindowList.ElementAt(windows);
+            Assert.Equal(new int[]{1, 1}, new int[]{window[1], play.apdat_.itemData_[window[4]].num_});
         }
 
         [Fact]

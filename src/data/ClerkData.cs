@@ -24,6 +24,10 @@ namespace data
 
         public const int WORK_SHOPPING = 4;
 
+        public const int SKILL_CRAFT = 3;
+
+        public const int CRAFT_POINT = 10;
+
         public int id_;
 
         public string name_;
@@ -41,6 +45,8 @@ namespace data
         public int hammerId_;
 
         public int salary_;
+
+        public int craftCnt_;
 
         public int appearYear_;
 
@@ -98,7 +104,16 @@ namespace data
 
         public void Update_business()
         {
-            AppData.GetInstance().SubMoney(this.salary_, UserData.RECORD_SALARY);
+            AppData apdat = AppData.GetInstance();
+            apdat.SubMoney(this.salary_, UserData.RECORD_SALARY);
+            if (this.skill_[SKILL_CRAFT] > 0 && ((this.craftCnt_ += this.skill_[SKILL_CRAFT]) >= CRAFT_POINT || UserData.DEBUG_CRAFTCREATE_CUT == 1))
+            {
+                ItemData[] crafts = Array.FindAll(apdat.itemData_, item => item.craft_);
+                ItemData craft = crafts[GameUtil.Random(crafts.Length)];
+                this.craftCnt_ = 0;
+                craft.AddItem();
+                UserData.GetInstance().RegistRBWindow(new int[]{0, 1, 0, 0, craft.id_});
+            }
         }
 
         public void AddSkill(int skillIndex)

@@ -18,6 +18,8 @@ namespace data
 
         public bool ore_;
 
+        public bool craft_;
+
         public int num_;
 
         public int state_;
@@ -31,6 +33,7 @@ namespace data
             this.price_ = int.Parse(row[4]);
             this.ufoItemIndex_ = int.Parse(row[5]);
             this.ore_ = row[6] == "1";
+            this.craft_ = row[7] == "1";
         }
 
         public void AddItem()
