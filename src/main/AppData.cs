@@ -99,9 +99,7 @@ namespace main
 
         private java.util.Vector effects_ = new java.util.Vector();
 
-        private List<Human> zsort_ = new List<Human>();
-
-        private List<int> zsortLayer_ = new List<int>();
+        private List<KeyValuePair<int, Human>> zsort_ = new List<KeyValuePair<int, Human>>();
 
         public AppData()
         {
@@ -488,44 +486,30 @@ namespace main
         public void ClearZSortObjects()
         {
             this.zsort_.Clear();
-            this.zsortLayer_.Clear();
         }
 
         public void ClearZSortObjects(int layer)
         {
-            for (int i = this.zsort_.Count - 1; i >= 0; i--)
-            {
-                if ((this.zsortLayer_[i] & layer) != 0)
-                {
-                    this.zsort_.RemoveAt(i);
-                    this.zsortLayer_.RemoveAt(i);
-                }
-            }
+            this.zsort_.RemoveAll(obj => (obj.Key & layer) != 0);
         }
 
         public void AddZSortObject(int layer, Human human)
         {
-            this.zsort_.Add(human);
-            this.zsortLayer_.Add(layer);
+            this.zsort_.Add(new KeyValuePair<int, Human>(layer, human));
         }
 
         public void Zsort(int layer)
         {
-            Human[] humans = this.zsort_.ToArray();
-            int[] layers = this.zsortLayer_.ToArray();
-            Array.Sort(Array.ConvertAll(humans, h => -h.pos_.y_), humans);
-            Array.Sort(Array.ConvertAll(this.zsort_.ToArray(), h => -h.pos_.y_), layers);
-            this.zsort_ = new List<Human>(humans);
-            this.zsortLayer_ = new List<int>(layers);
+            this.zsort_.Sort((a, b) => b.Value.pos_.y_.CompareTo(a.Value.pos_.y_));
         }
 
         public void DrawZSortObjects(Graphics g, uint layerMask)
         {
-            for (int i = 0; i < this.zsort_.Count; i++)
+            foreach (KeyValuePair<int, Human> obj in this.zsort_)
             {
-                if ((this.zsortLayer_[i] & layerMask) != 0)
+                if ((obj.Key & layerMask) != 0)
                 {
-                    this.zsort_[i].Draw(g);
+                    obj.Value.Draw(g);
                 }
             }
         }
