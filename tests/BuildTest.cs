@@ -97,6 +97,19 @@ namespace tests
         }
 
         [Fact]
+        public void ANewClerkRoomIsGivenToTheClerkWhoHasNoneOnceItOpens()
+        {
+            Play play = CloseBuildWindows(Keys(Menu(new Play(), 0, 9), "right select"));
+            Tenant room = Chip(13, 0).GetTenant();
+            Assert.Null(room.GetUserClerk());
+            Keys(play, "soft2");
+            RunUntil(play, () => room.state_ == 1);
+            Assert.Equal("ネフェル", room.GetUserClerk().name_);
+            Assert.Same(room, play.apdat_.clerkData_[1].GetClerkRoom());
+            Assert.Contains("  27 224 従業員部屋\n 138 224 ネフェル\n", play.Run("tap 140 165", "frames 7").Screen());
+        }
+
+        [Fact]
         public void DestructAsksTenantOrStairRefusesTheLastEntranceAndMoveKeepsTheTenantsData()
         {
             UserData.DEBUG_TENANTBUILD_CUT = 1;

@@ -109,6 +109,15 @@ namespace tests
         }
 
         [Fact]
+        public void TheRankUpSwitchRaisesTheRankOnceWhenThePyramidWindowOpensNotEachTimeItIsDrawn()
+        {
+            Play play = Debug("debug debug up up select soft2");
+            Assert.Equal(1, UserData.DEBUG_RANKUP_OK);
+            Assert.Contains("石塚", Window(play.Run("key soft1", "frames 30")));
+            Assert.Equal(1, play.udat_.pyramidRank_);
+        }
+
+        [Fact]
         public void AWindowItemOpensItsWindowOverTheMenuOrInItsPlaceOverTheGame()
         {
             Play play = Debug("debug debug debug " + Times(6, "up") + "right select");

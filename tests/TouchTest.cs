@@ -134,14 +134,47 @@ namespace tests
         }
 
         [Fact]
+        public void TheCameraSettlesInsideItsAreaWhenTheCursorLiesBeyondIt()
+        {
+            Play play = new Play().Run("tap 200 196");
+            for (int i = 0; i < 20; i++)
+            {
+                play.Run("key right", "frames 1");
+            }
+            play.Run("frames 200");
+            float x = Camera.pos.x_;
+            float y = Camera.pos.y_;
+            play.Run("frames 1");
+            Assert.Equal(new float[]{x, y}, new float[]{Camera.pos.x_, Camera.pos.y_});
+            Assert.Equal(0, play.apdat_.camera.CheckOutOfArea());
+            Assert.Equal(31, Camera.camera_address[0]);
+        }
+
+        [Fact]
+        public void AtAnyZoomATapOnAHumansDrawnNameSelectsThatHuman()
+        {
+            Play play = new Play().Run("frames 40", "pinch 200", "frames 1");
+            play.apdat_.save_.ints[8] |= 1024;
+            string line = Array.Find(play.Screen().Split('\n'), text => text.EndsWith(" ハサン"));
+            int x = int.Parse(line.Substring(0, 4));
+            int y = int.Parse(line.Substring(4, 4));
+            play.Run("tap " + (x + 12) + " " + (y + 6));
+            Assert.Same(Find(play, "ハサン"), play.apdat_.camera.subHuman_);
+        }
+
+        [Fact]
         public void TheChaseStateMovesTheCameraToTheHumanAtABoundedSpeedThenEnds()
         {
             Play play = new Play();
             GameForm form = play.apdat_.frmGame_;
+            play.apdat_.save_.ints[8] |= 1024 | 2048;
             Human clerk = Find(play, "ネフェル");
+            play.Run(TapOn(clerk), "frames 40").Run(TapOn(clerk), "frames 6");
+            Assert.Contains("▶追いかける", play.Screen());
+            form.SetCameraPosition(600, 80);
             int time = play.apdat_.save_.ints[4];
-            play.apdat_.camera.subHuman_ = clerk;
-            form.ChangeState(4);
+            play.Run("key select", "frames 1");
+            Assert.Equal(4, form.state_);
             float x = Camera.pos.x_;
             for (int i = 0; i < 200 && form.state_ == 4; i++)
             {
@@ -226,6 +259,26 @@ namespace tests
             Assert.False(play.udat_.humans_.Contains(customer));
             Assert.Null(play.apdat_.camera.subHuman_);
             Assert.Equal(0, play.apdat_.camera.state_);
+        }
+
+        [Fact]
+        public void InDestructSaleAndRenewalTheBarShowsTheTenantUnderTheCursorAndARemovedOneIsDropped()
+        {
+            Play play = new Play();
+            play.apdat_.save_.ints[AppData.EVENT_FLAG_SLOT] |= 1 << 4 | 1 << 5;
+            TenantData.Build(new int[]{13, 0}, 6, 0, false, true);
+            play.Run("tap 80 164", "key soft2", "frames 6", "key down", "frames 1", "key select", "frames 1", "key left", "frames 7");
+            Assert.Equal("  27 224 入口", BottomBar(play));
+            play.Run("key right", "frames 1", "key right", "frames 7");
+            Assert.Equal("", BottomBar(play));
+            play.Run("key right", "frames 1", "key select", "frames 1", "key soft2", "frames 1", "key left", "frames 7");
+            Assert.Null(play.apdat_.mapchip_[0][13].GetTenant());
+            Assert.Equal(0, play.apdat_.frmGame_.state_);
+            Assert.Equal("", BottomBar(play));
+            TenantData.Build(new int[]{13, 0}, 6, 0, false, true);
+            play.Run("key soft2", "frames 6", "key up", "frames 1", "key select", "frames 1", "key right", "frames 7");
+            Assert.Equal(7, play.apdat_.frmGame_.state_);
+            Assert.StartsWith("  27 224 パン屋|", BottomBar(play));
         }
 
         [Fact]

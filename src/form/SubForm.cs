@@ -160,6 +160,10 @@ namespace form
             this.page_ = 0;
             this.result_ = -1;
             this.SetSoftLabel(AppData.softLabels_[0], AppData.softLabels_[3], null, null);
+            if (this.formType_ == 13)
+            {
+                UserData.GetInstance().SetPyramidCharmAndPPower();
+            }
             return true;
         }
 
@@ -171,6 +175,9 @@ namespace form
                     return this.page_ == 0 ? MENU_NAME : this.buildList_.ConvertAll(item => this.apdat_.tenantData_[item[0]].name_ + (item[1] == 13 ? " 幅" + (UserData.CAPSTONE_DATA[item[2]][0] + 1) + " x" + UserData.GetInstance().capstoneHaveNum_[item[2]] : "")).ToArray();
                 case 22:
                     return new string[]{"施設", "階段"};
+                case 24:
+                case 25:
+                    return this.charaInfoChase == 1 ? new string[]{"追いかける"} : null;
                 case 23:
                 case 68:
                     return new string[]{"はい", "いいえ"};
@@ -220,6 +227,12 @@ namespace form
                 else if (this.formType_ == 23 && this.cursor_ == 0)
                 {
                     this.DestructCapStone();
+                }
+                else if (this.charaInfoChase == 1)
+                {
+                    this.Close();
+                    this.apdat_.frmGame_.ChangeState(GameForm.STATE_CHASE_CHARA);
+                    return true;
                 }
                 return this.Close();
             }
@@ -390,7 +403,6 @@ namespace form
             if (this.formType_ == 13)
             {
                 UserData udat = UserData.GetInstance();
-                udat.SetPyramidCharmAndPPower();
                 lines.Add("魅力 " + udat.dispPyramidParam_[0] + "  パワー " + udat.dispPyramidParam_[1]);
                 lines.Add("ハート " + udat.heartPoint_ + "  " + UserData.PRANK_NAME[udat.pyramidRank_]);
             }

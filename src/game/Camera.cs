@@ -1,6 +1,7 @@
 using System;
 using kairo.unity.m3d4.util3d;
 using kairo.unity.ui;
+using data;
 using form;
 using main;
 
@@ -122,7 +123,7 @@ namespace game
         public static void SetDrawCenter(int x, int y, int w, int h)
         {
             drawCenter_[0] = x + w / 2;
-            drawCenter_[1] = (y + h) / 2;
+            drawCenter_[1] = y + (HALF_VIEW - y) * h / (HALF_VIEW * 2 - y);
         }
 
         public void Update_pos()
@@ -182,19 +183,28 @@ namespace game
                     this.SetCameraRect();
                 }
             }
+            bool limit = CAMERA_LIMIT && !form.cameraIsTouch_ && !form.view_.CheckFirstTouch(17);
+            float goX = limit ? Camera.Limit(cursor_pos.x_, 0) : cursor_pos.x_;
+            float goY = limit ? Camera.Limit(cursor_pos.y_, 1) : cursor_pos.y_;
             if (Math.Abs(cursor_pos.x_ - pos.x_) > 80f)
             {
-                pos.x_ += (cursor_pos.x_ - pos.x_) / 8f;
+                pos.x_ += (goX - pos.x_) / 8f;
             }
             if (Math.Abs(cursor_pos.y_ - pos.y_) > 60f)
             {
-                pos.y_ += (cursor_pos.y_ - pos.y_) / 8f;
+                pos.y_ += (goY - pos.y_) / 8f;
             }
-            if (CAMERA_LIMIT && !form.cameraIsTouch_ && !form.view_.CheckFirstTouch(17))
+            if (limit)
             {
-                pos.x_ += (Math.Max(CAMERA_RECT[1][0] + HALF_VIEW, Math.Min(CAMERA_RECT[0][0] - HALF_VIEW, pos.x_)) - pos.x_) / 4f;
-                pos.y_ += (Math.Max(CAMERA_RECT[1][1] + HALF_VIEW, Math.Min(CAMERA_RECT[0][1] - HALF_VIEW, pos.y_)) - pos.y_) / 4f;
+                pos.x_ += (Camera.Limit(pos.x_, 0) - pos.x_) / 4f;
+                pos.y_ += (Camera.Limit(pos.y_, 1) - pos.y_) / 4f;
             }
+        }
+
+        // The nearest value to v on axis i that keeps the view inside CAMERA_RECT.
+        private static float Limit(float v, int i)
+        {
+            return Math.Max(CAMERA_RECT[1][i] + HALF_VIEW, Math.Min(CAMERA_RECT[0][i] - HALF_VIEW, v));
         }
 
         private bool MoveTo(int x, int y)
@@ -253,13 +263,17 @@ namespace game
         }
 
         // Once a frame: the cursor's chip becomes camera_address (a touch moves the cursor, the chip follows next
-        // frame, so a build-mode touch can tell the cursor's old chip); on the main screen it selects the tenant
-        // there and, after a key move, the human standing there (a touch selects humans by GetTouchHuman).
+        // frame, so a build-mode touch can tell the cursor's old chip); on the main screen and in destruct, sale and
+        // renewal it selects the tenant there and, on the main screen after a key move, the human standing there (a
+        // touch selects humans by GetTouchHuman). A removed tenant is no longer selected.
         private void UpdateCursorAddress(bool keyMoved)
         {
             Camera.ConvertScreenToAddress(new int[]{(int)cursor_pos.x_, (int)cursor_pos.y_}, camera_address);
             AppData apdat = AppData.GetInstance();
-            if (apdat.frmGame_.state_ != 0 || this.state_ != 0)
+            UserData udat = UserData.GetInstance();
+            int state = apdat.frmGame_.state_;
+            this.lastTenant_ = udat.tenantList_.Contains(this.lastTenant_) ? this.lastTenant_ : null;
+            if (state != 0 && state != 6 && state != 7 && TenantData.tenantBuildMode != 5 || this.state_ != 0)
             {
                 return;
             }
@@ -269,8 +283,7 @@ namespace game
                 this.lastTenant_ = this.subTenant_;
                 this.lastTouchType_ = 2;
             }
-            UserData udat = UserData.GetInstance();
-            for (int i = 0; keyMoved && i < udat.humans_.Size() && this.subHuman_ == null; i++)
+            for (int i = 0; keyMoved && state == 0 && i < udat.humans_.Size() && this.subHuman_ == null; i++)
             {
                 Human human = (Human)udat.humans_.ElementAt(i);
                 if (human.address_[0] == camera_address[0] && human.address_[1] == camera_address[1])

@@ -229,6 +229,14 @@ namespace game
         {
             this.state_ = 1;
             this.UpdateTenantParam();
+            ClerkData[] clerks = AppData.GetInstance().clerkData_;
+            for (int i = 0; this.tenantData_.storeType_ == 2 && this.userClerk_ == null && i < clerks.Length; i++)
+            {
+                if (!BitUtil.Check(clerks[i].flag_, 2) && clerks[i].state_ == 2 && clerks[i].GetClerkRoom() == null)
+                {
+                    ClerkData.RegistClerkRoom(clerks[i], this);
+                }
+            }
         }
 
         public void CopyData(Tenant tenant)
