@@ -31,6 +31,11 @@ namespace java.util
             items_.Add(obj);
         }
 
+        public void InsertElementAt(object obj, int index)
+        {
+            items_.Insert(index, obj);
+        }
+
         public void RemoveElementAt(int index)
         {
             items_.RemoveAt(index);

@@ -67,8 +67,19 @@ namespace data
             this.imgId_ = int.Parse(row[5]);
             this.salary_ = int.Parse(row[6]);
             this.appearYear_ = int.Parse(row[7]);
-            this.baseParam_ = Array.ConvertAll(row[8].Split(','), int.Parse);
-            this.skill_ = Array.ConvertAll(row[9].Split(','), int.Parse);
+            this.baseParam_ = ClerkData.ParseInts(row[8]);
+            this.skill_ = ClerkData.ParseInts(row[9]);
+        }
+
+        private static int[] ParseInts(string text)
+        {
+            string[] parts = text.Split(',');
+            int[] values = new int[parts.Length];
+            for (int i = 0; i < values.Length; i++)
+            {
+                values[i] = int.Parse(parts[i]);
+            }
+            return values;
         }
 
         public static void RegistClerkRoom(ClerkData clerkData, game.Tenant tenant)
@@ -108,8 +119,15 @@ namespace data
             apdat.SubMoney(this.salary_, UserData.RECORD_SALARY);
             if (this.skill_[SKILL_CRAFT] > 0 && ((this.craftCnt_ += this.skill_[SKILL_CRAFT]) >= CRAFT_POINT || UserData.DEBUG_CRAFTCREATE_CUT == 1))
             {
-                ItemData[] crafts = Array.FindAll(apdat.itemData_, item => item.craft_);
-                ItemData craft = crafts[GameUtil.Random(crafts.Length)];
+                java.util.Vector crafts = new java.util.Vector();
+                for (int i = 0; i < apdat.itemData_.Length; i++)
+                {
+                    if (apdat.itemData_[i].craft_)
+                    {
+                        crafts.AddElement(apdat.itemData_[i]);
+                    }
+                }
+                ItemData craft = (ItemData)crafts.ElementAt(GameUtil.Random(crafts.Size()));
                 this.craftCnt_ = 0;
                 craft.AddItem();
                 UserData.GetInstance().RegistRBWindow(new int[]{0, 1, 0, 0, craft.id_});

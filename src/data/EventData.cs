@@ -1,5 +1,3 @@
-using System;
-
 namespace data
 {
     public class EventData
@@ -14,7 +12,11 @@ namespace data
         {
             this.id_ = int.Parse(row[0]);
             this.termsScript_ = row[1] == "-" ? null : row[1];
-            this.script_ = row[2..];
+            this.script_ = new string[row.Length - 2];
+            for (int i = 0; i < this.script_.Length; i++)
+            {
+                this.script_[i] = row[i + 2];
+            }
         }
     }
 }

@@ -26,8 +26,9 @@ namespace data
         public static void SetPowerSpotData(bool flag)
         {
             AppData apdat = AppData.GetInstance();
-            foreach (PowerSpotData spot in apdat.powerSpotData_)
+            for (int j = 0; j < apdat.powerSpotData_.Length; j++)
             {
+                PowerSpotData spot = apdat.powerSpotData_[j];
                 bool active = false;
                 for (int i = 0; i < UserData.GetInstance().tenantList_.Size() && !active; i++)
                 {

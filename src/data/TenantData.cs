@@ -71,7 +71,11 @@ namespace data
 
         public TenantData(string[] row)
         {
-            int[] values = Array.ConvertAll(row[2..], int.Parse);
+            int[] values = new int[row.Length - 2];
+            for (int i = 0; i < values.Length; i++)
+            {
+                values[i] = int.Parse(row[i + 2]);
+            }
             this.id_ = int.Parse(row[0]);
             this.name_ = row[1];
             this.flag_ = values[0];
@@ -108,7 +112,14 @@ namespace data
 
         public static TenantData GetDataByFlag(int flag)
         {
-            return Array.Find(AppData.GetInstance().tenantData_, td => BitUtil.Check(td.flag_, flag));
+            for (int i = 0; i < AppData.GetInstance().tenantData_.Length; i++)
+            {
+                if (BitUtil.Check(AppData.GetInstance().tenantData_[i].flag_, flag))
+                {
+                    return AppData.GetInstance().tenantData_[i];
+                }
+            }
+            return null;
         }
 
         public static void UpdateHelpMsg()

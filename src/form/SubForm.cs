@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using kairo.unity.form;
 using kairo.unity.ui;
 using kairo.unity.util;
@@ -90,7 +89,7 @@ namespace form
 
         private int page_;
 
-        private List<int[]> buildList_ = new List<int[]>();
+        private java.util.Vector buildList_ = new java.util.Vector();
 
         public SubForm(int formType) : base(FORM_ID)
         {
@@ -168,7 +167,13 @@ namespace form
             switch (this.formType_)
             {
                 case TYPE_MENU:
-                    return this.page_ == 0 ? MENU_NAME : this.buildList_.ConvertAll(item => this.apdat_.tenantData_[item[0]].name_ + (item[1] == 13 ? " 幅" + (UserData.CAPSTONE_DATA[item[2]][0] + 1) + " x" + UserData.GetInstance().capstoneHaveNum_[item[2]] : "")).ToArray();
+                    string[] names = this.page_ == 0 ? MENU_NAME : new string[this.buildList_.Size()];
+                    for (int i = 0; this.page_ != 0 && i < names.Length; i++)
+                    {
+                        int[] item = (int[])this.buildList_.ElementAt(i);
+                        names[i] = this.apdat_.tenantData_[item[0]].name_ + (item[1] == 13 ? " 幅" + (UserData.CAPSTONE_DATA[item[2]][0] + 1) + " x" + UserData.GetInstance().capstoneHaveNum_[item[2]] : "");
+                    }
+                    return names;
                 case 22:
                     return new string[]{"施設", "階段"};
                 case 23:
@@ -244,9 +249,10 @@ namespace form
             GameForm game = this.apdat_.frmGame_;
             if (this.page_ == 0 && this.cursor_ == 0)
             {
-                this.buildList_.Clear();
-                foreach (TenantData tenantData in this.apdat_.tenantData_)
+                this.buildList_.RemoveAllElements();
+                for (int j = 0; j < this.apdat_.tenantData_.Length; j++)
                 {
+                    TenantData tenantData = this.apdat_.tenantData_[j];
                     if (tenantData.state_ != 2)
                     {
                         continue;
@@ -257,13 +263,13 @@ namespace form
                         {
                             if (UserData.GetInstance().capstoneHaveNum_[i] > 0)
                             {
-                                this.buildList_.Add(new int[]{tenantData.id_, 13, i});
+                                this.buildList_.AddElement(new int[]{tenantData.id_, 13, i});
                             }
                         }
                     }
                     else
                     {
-                        this.buildList_.Add(new int[]{tenantData.id_, tenantData == TenantData.tenantData_route ? 1 : (BitUtil.Check(tenantData.flag_, 64) ? 3 : 0), 0});
+                        this.buildList_.AddElement(new int[]{tenantData.id_, tenantData == TenantData.tenantData_route ? 1 : (BitUtil.Check(tenantData.flag_, 64) ? 3 : 0), 0});
                     }
                 }
                 this.page_ = 1;
@@ -273,7 +279,7 @@ namespace form
             this.Close();
             if (this.page_ == 1)
             {
-                int[] item = this.buildList_[this.cursor_];
+                int[] item = (int[])this.buildList_.ElementAt(this.cursor_);
                 TenantData.tenantBuildId = item[0];
                 TenantData.tenantBuildInversion = 0;
                 UserData.GetInstance().capStoneSelectId_ = item[2];
@@ -376,72 +382,76 @@ namespace form
             return null;
         }
 
-        private List<string> GetLines()
+        private java.util.Vector GetLines()
         {
-            List<string> lines = new List<string>();
+            java.util.Vector lines = new java.util.Vector();
             if (this.humanCharaType_ == 1)
             {
-                lines.Add(this.apdat_.clerkData_[this.humanCharaIndex_].name_ + "：");
+                lines.AddElement(this.apdat_.clerkData_[this.humanCharaIndex_].name_ + "：");
             }
             if (this.text_ != null)
             {
-                lines.AddRange(this.text_.Replace("<br>", "\n").Split('\n'));
+                string[] texts = this.text_.Replace("<br>", "\n").Split('\n');
+                for (int i = 0; i < texts.Length; i++)
+                {
+                    lines.AddElement(texts[i]);
+                }
             }
             if (this.formType_ == 13)
             {
                 UserData udat = UserData.GetInstance();
                 udat.SetPyramidCharmAndPPower();
-                lines.Add("魅力 " + udat.dispPyramidParam_[0] + "  パワー " + udat.dispPyramidParam_[1]);
-                lines.Add("ハート " + udat.heartPoint_ + "  " + UserData.PRANK_NAME[udat.pyramidRank_]);
+                lines.AddElement("魅力 " + udat.dispPyramidParam_[0] + "  パワー " + udat.dispPyramidParam_[1]);
+                lines.AddElement("ハート " + udat.heartPoint_ + "  " + UserData.PRANK_NAME[udat.pyramidRank_]);
             }
             if (this.clerkData_ != null)
             {
-                lines.Add(this.clerkData_.name_ + "  方針 " + ClerkData.POLICY_NAME[this.clerkData_.policy_]);
+                lines.AddElement(this.clerkData_.name_ + "  方針 " + ClerkData.POLICY_NAME[this.clerkData_.policy_]);
             }
             if (this.customerData_ != null)
             {
-                lines.Add(this.customerData_.name_ + "  ハート " + this.customerData_.heart_);
+                lines.AddElement(this.customerData_.name_ + "  ハート " + this.customerData_.heart_);
             }
             if (this.countryData_ != null)
             {
-                lines.Add(this.countryData_.name_);
+                lines.AddElement(this.countryData_.name_);
             }
             if (this.tenantData_ != null)
             {
-                lines.Add(this.tenantData_.name_ + (this.formType_ == 68 ? "  費用 " + AppData.CommaSeparate(TenantData.GetBuildCost(this.tenantData_)) : ""));
+                lines.AddElement(this.tenantData_.name_ + (this.formType_ == 68 ? "  費用 " + AppData.CommaSeparate(TenantData.GetBuildCost(this.tenantData_)) : ""));
             }
             if (this.tenant_ != null && this.formType_ != 68)
             {
-                lines.Add("年間利益 " + AppData.CommaSeparate(this.tenant_.GetRecordIncome()) + "  魅力 " + this.tenant_.param_);
+                lines.AddElement("年間利益 " + AppData.CommaSeparate(this.tenant_.GetRecordIncome()) + "  魅力 " + this.tenant_.param_);
             }
             if (this.itemData_ != null)
             {
-                lines.Add(this.itemData_.name_);
+                lines.AddElement(this.itemData_.name_);
             }
             if (this.businessData_ != null)
             {
-                lines.Add(this.businessData_.name_);
+                lines.AddElement(this.businessData_.name_);
             }
             if (this.stampRequestData_ != null)
             {
-                lines.Add(this.stampRequestData_.name_ + (this.request_ != null ? "  スタンプ " + this.request_.stampNum_ : ""));
+                lines.AddElement(this.stampRequestData_.name_ + (this.request_ != null ? "  スタンプ " + this.request_.stampNum_ : ""));
             }
             if (this.formType_ == 54)
             {
                 UserData udat = UserData.GetInstance();
-                lines.Add(this.apdat_.countryData_[udat.tradeData_[2]].name_ + "  " + this.apdat_.clerkData_[udat.tradeData_[5]].name_);
+                lines.AddElement(this.apdat_.countryData_[udat.tradeData_[2]].name_ + "  " + this.apdat_.clerkData_[udat.tradeData_[5]].name_);
                 for (int i = 0; i < udat.tradeItemData_.Size(); i++)
                 {
-                    lines.Add(this.apdat_.itemData_[((java.lang.JInteger)udat.tradeItemData_.ElementAt(i)).IntValue()].name_ + "  " + ((int[])udat.tradeResultData_.ElementAt(i))[2]);
+                    lines.AddElement(this.apdat_.itemData_[((java.lang.JInteger)udat.tradeItemData_.ElementAt(i)).IntValue()].name_ + "  " + ((int[])udat.tradeResultData_.ElementAt(i))[2]);
                 }
             }
             if (this.formType_ == 101)
             {
-                lines.Add(this.apdat_.itemData_[this.value1_].name_);
+                lines.AddElement(this.apdat_.itemData_[this.value1_].name_);
             }
             if (this.formType_ == 83 || this.formType_ == 84 || this.formType_ == 85)
             {
-                lines.Add(ITEMGETTYPE_NAME[this.getObjType_] + " x" + this.getObjValue_);
+                lines.AddElement(ITEMGETTYPE_NAME[this.getObjType_] + " x" + this.getObjValue_);
             }
             return lines;
         }
@@ -460,9 +470,10 @@ namespace form
             g.DrawString(this.GetTitle(), 16f, (float)(y + 4));
             g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
             int lineY = y + (this.GetTitle() != null ? 20 : 4);
-            foreach (string line in this.GetLines())
+            java.util.Vector lines = this.GetLines();
+            for (int i = 0; i < lines.Size(); i++)
             {
-                string rest = line;
+                string rest = (string)lines.ElementAt(i);
                 while (rest.Length > 0)
                 {
                     int n = rest.Length;

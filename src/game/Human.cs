@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using kairo.unity.m3d4.util3d;
 using kairo.unity.ui;
 using kairo.unity.util;
@@ -66,7 +65,7 @@ namespace game
 
         public Tenant target_;
 
-        private List<int[]> path_ = new List<int[]>();
+        private java.util.Vector path_ = new java.util.Vector();
 
         private int wait_;
 
@@ -147,7 +146,7 @@ namespace game
             {
                 this.fukidashiCnt_--;
             }
-            if (this.path_.Count > 0)
+            if (this.path_.Size() > 0)
             {
                 this.Walk();
             }
@@ -168,7 +167,7 @@ namespace game
 
         private void Walk()
         {
-            int[] next = this.path_[0];
+            int[] next = (int[])this.path_.FirstElement();
             float goalX = next[0] * Camera.T_W + Camera.T_W / 2;
             float goalY = next[1] * Camera.TR_H;
             this.seb_ = this.haveStone_ > 0 ? SEB_CARRY : SEB_WALK;
@@ -178,13 +177,13 @@ namespace game
             {
                 this.address_[0] = next[0];
                 this.address_[1] = next[1];
-                this.path_.RemoveAt(0);
+                this.path_.RemoveElementAt(0);
             }
         }
 
         public bool GoTo(int[] address)
         {
-            List<int[]> path = UserData.GetInstance().FindPath(this.address_, address);
+            java.util.Vector path = UserData.GetInstance().FindPath(this.address_, address);
             if (path == null)
             {
                 return false;
@@ -321,7 +320,7 @@ namespace game
                     this.flag_ |= FLAG_LEAVE;
                 }
             }
-            if (this.phase_ == 3 && this.path_.Count == 0)
+            if (this.phase_ == 3 && this.path_.Size() == 0)
             {
                 this.flag_ |= FLAG_LEAVE;
             }

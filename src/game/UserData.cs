@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using kairo.unity.ui;
 using kairo.unity.util;
 using java.lang;
@@ -228,26 +227,23 @@ namespace game
 
         public Tenant ChooseShop(bool customer)
         {
-            List<Tenant> shops = new List<Tenant>();
-            List<int> weights = new List<int>();
+            int[] weights = new int[this.tenantList_.Size()];
             int sum = 0;
             for (int i = 0; i < this.tenantList_.Size(); i++)
             {
                 Tenant tenant = (Tenant)this.tenantList_.ElementAt(i);
                 if (tenant.GetTenantData().storeType_ == 1 && tenant.state_ != 0)
                 {
-                    int weight = customer ? Tenant.GetUserRateTenant(tenant.param_) * (tenant.saleState_ == 1 ? 2 : 1) : 1;
-                    shops.Add(tenant);
-                    weights.Add(weight);
-                    sum += weight;
+                    weights[i] = customer ? Tenant.GetUserRateTenant(tenant.param_) * (tenant.saleState_ == 1 ? 2 : 1) : 1;
+                    sum += weights[i];
                 }
             }
             int r = sum > 0 ? GameUtil.Random(sum) : 0;
-            for (int i = 0; i < shops.Count; i++)
+            for (int i = 0; i < weights.Length; i++)
             {
                 if ((r -= weights[i]) < 0)
                 {
-                    return shops[i];
+                    return (Tenant)this.tenantList_.ElementAt(i);
                 }
             }
             return null;
@@ -256,9 +252,9 @@ namespace game
         public int GetAppearInterval()
         {
             int need = 0;
-            foreach (int value in this.tbNeedData_)
+            for (int i = 0; i < this.tbNeedData_.Length; i++)
             {
-                need += value;
+                need += this.tbNeedData_[i];
             }
             return System.Math.Max(60, 300 - need);
         }
@@ -270,10 +266,17 @@ namespace game
             if (HUMAN_APPEAR == 1 && entrance != null && this.humans_.Size() < HUMAN_MAX && (++this.appearCnt_ >= this.GetAppearInterval() || DEBUG_CHECK_LOAD == 1))
             {
                 this.appearCnt_ = 0;
-                List<CustomerData> appeared = new List<CustomerData>(Array.FindAll(apdat.customerData_, c => c.state_ == 2));
-                if (appeared.Count > 0)
+                java.util.Vector appeared = new java.util.Vector();
+                for (int i = 0; i < apdat.customerData_.Length; i++)
                 {
-                    this.humans_.AddElement(new Human(Human.OBJTYPE_CUSTOMER, appeared[GameUtil.Random(appeared.Count)].id_, entrance.baseAddress_));
+                    if (apdat.customerData_[i].state_ == 2)
+                    {
+                        appeared.AddElement(apdat.customerData_[i]);
+                    }
+                }
+                if (appeared.Size() > 0)
+                {
+                    this.humans_.AddElement(new Human(Human.OBJTYPE_CUSTOMER, ((CustomerData)appeared.ElementAt(GameUtil.Random(appeared.Size()))).id_, entrance.baseAddress_));
                 }
             }
             for (int i = this.humans_.Size() - 1; i >= 0; i--)
@@ -324,9 +327,9 @@ namespace game
                 int[] capStone = (int[])this.capStoneList_.ElementAt(i);
                 power += (capStone[2] + 1) * 10 * (capStone[1] + 1);
             }
-            foreach (PowerSpotData spot in AppData.GetInstance().powerSpotData_)
+            for (int i = 0; i < AppData.GetInstance().powerSpotData_.Length; i++)
             {
-                power += spot.active_ ? 50 : 0;
+                power += AppData.GetInstance().powerSpotData_[i].active_ ? 50 : 0;
             }
             this.dispPyramidParam_[0] = charm;
             this.dispPyramidParam_[1] = power;
@@ -349,9 +352,12 @@ namespace game
             AppData apdat = AppData.GetInstance();
             for (int y = apdat.mapchip_.Length - 1; y > 0; y--)
             {
-                if (Array.Exists(apdat.mapchip_[y], mapchip => mapchip.isExistObj_))
+                for (int x = 0; x < apdat.mapchip_[y].Length; x++)
                 {
-                    return y;
+                    if (apdat.mapchip_[y][x].isExistObj_)
+                    {
+                        return y;
+                    }
                 }
             }
             return 0;
@@ -497,8 +503,9 @@ namespace game
             int clerkNum = 0;
             int digNum = 0;
             int[] skillTop = new int[ClerkData.SKILL_NAME.Length];
-            foreach (ClerkData clerk in apdat.clerkData_)
+            for (int j = 0; j < apdat.clerkData_.Length; j++)
             {
+                ClerkData clerk = apdat.clerkData_[j];
                 if (clerk.state_ == 2)
                 {
                     clerkNum++;
@@ -514,6 +521,11 @@ namespace game
             {
                 stoneNum += ((Tenant)this.tenantList_.ElementAt(i)).stone_stockNum_;
             }
+            int[] countryValues = new int[apdat.countryData_.Length];
+            for (int i = 0; i < countryValues.Length; i++)
+            {
+                countryValues[i] = apdat.countryData_[i].countryValue_;
+            }
             this.SetPyramidCharmAndPPower();
             data[0] = new JInteger(apdat.save_.ints[1]);
             data[1] = new JInteger((int)System.Math.Min(apdat.save_.lngs[0], int.MaxValue));
@@ -524,7 +536,7 @@ namespace game
             data[6] = new JInteger(this.tenantList_.Size());
             data[7] = new JInteger(this.stamp_endCardNum_);
             data[8] = new JInteger(this.stamp_data_[1] + this.stamp_data_[2]);
-            data[9] = Array.ConvertAll(apdat.countryData_, c => c.countryValue_);
+            data[9] = countryValues;
             data[10] = skillTop;
             data[11] = new JInteger(this.stamp_data_[3]);
             data[12] = new JInteger(this.pyramidRank_);
@@ -592,8 +604,9 @@ namespace game
 
         public void ChCreateStampRequest(bool flag)
         {
-            foreach (StampRequestData requestData in AppData.GetInstance().stampRequestData_)
+            for (int j = 0; j < AppData.GetInstance().stampRequestData_.Length; j++)
             {
+                StampRequestData requestData = AppData.GetInstance().stampRequestData_[j];
                 bool requested = false;
                 for (int i = 0; i < this.stampRequestList_.Size(); i++)
                 {
@@ -613,40 +626,52 @@ namespace game
         public void ChCountryAppear()
         {
             AppData apdat = AppData.GetInstance();
-            CountryData countryData = Array.Find(apdat.countryData_, c => c.state_ == 0 && c.appearYear_ <= apdat.save_.ints[1]);
-            if (countryData != null)
+            for (int i = 0; i < apdat.countryData_.Length; i++)
             {
-                countryData.ChangeState(1);
-                SubForm subForm = new SubForm(96);
-                subForm.countryData_ = countryData;
-                apdat.Push(subForm);
+                CountryData countryData = apdat.countryData_[i];
+                if (countryData.state_ == 0 && countryData.appearYear_ <= apdat.save_.ints[1])
+                {
+                    countryData.ChangeState(1);
+                    SubForm subForm = new SubForm(96);
+                    subForm.countryData_ = countryData;
+                    apdat.Push(subForm);
+                    return;
+                }
             }
         }
 
         public void ChCustomerAppear()
         {
             AppData apdat = AppData.GetInstance();
-            CustomerData customerData = Array.Find(apdat.customerData_, c => c.state_ == 0 && !BitUtil.Check(c.flag_, 2) && c.appearYear_ <= apdat.save_.ints[1]);
-            if (customerData != null)
+            for (int i = 0; i < apdat.customerData_.Length; i++)
             {
-                customerData.ChangeState(2);
-                SubForm subForm = new SubForm(95);
-                subForm.customerData_ = customerData;
-                apdat.Push(subForm);
+                CustomerData customerData = apdat.customerData_[i];
+                if (customerData.state_ == 0 && !BitUtil.Check(customerData.flag_, 2) && customerData.appearYear_ <= apdat.save_.ints[1])
+                {
+                    customerData.ChangeState(2);
+                    SubForm subForm = new SubForm(95);
+                    subForm.customerData_ = customerData;
+                    apdat.Push(subForm);
+                    return;
+                }
             }
         }
 
         public void ChCharaAppear()
         {
             AppData apdat = AppData.GetInstance();
-            ClerkData clerkData = Array.Find(apdat.clerkData_, c => c.state_ == 0 && !BitUtil.Check(c.flag_, 2) && c.appearYear_ <= apdat.save_.ints[1]);
-            if (clerkData != null)
+            for (int i = 0; i < apdat.clerkData_.Length; i++)
             {
-                clerkData.ChangeState(2);
-                SubForm subForm = new SubForm(82);
-                subForm.value1_ = 2;
-                subForm.clerkData_ = clerkData;
-                apdat.Push(subForm);
+                ClerkData clerkData = apdat.clerkData_[i];
+                if (clerkData.state_ == 0 && !BitUtil.Check(clerkData.flag_, 2) && clerkData.appearYear_ <= apdat.save_.ints[1])
+                {
+                    clerkData.ChangeState(2);
+                    SubForm subForm = new SubForm(82);
+                    subForm.value1_ = 2;
+                    subForm.clerkData_ = clerkData;
+                    apdat.Push(subForm);
+                    return;
+                }
             }
         }
 
@@ -682,22 +707,22 @@ namespace game
             return mapchip.GetTenant() != null && (!open || mapchip.GetTenant().state_ != 0) && BitUtil.Check(mapchip.GetTenant().GetTenantData().flag_, 64);
         }
 
-        public List<int[]> FindPath(int[] from, int[] to)
+        public java.util.Vector FindPath(int[] from, int[] to)
         {
             int[][] prev = new int[game.Map.HEIGHT * game.Map.WIDTH][];
-            Queue<int[]> queue = new Queue<int[]>();
-            queue.Enqueue(new int[]{from[0], from[1]});
+            java.util.Vector queue = new java.util.Vector();
+            queue.AddElement(new int[]{from[0], from[1]});
             prev[from[1] * game.Map.WIDTH + from[0]] = from;
             int[][] steps = new int[][]{new int[]{-1, 0}, new int[]{1, 0}, new int[]{0, 1}, new int[]{0, -1}};
-            while (queue.Count > 0)
+            for (int head = 0; head < queue.Size(); head++)
             {
-                int[] node = queue.Dequeue();
+                int[] node = (int[])queue.ElementAt(head);
                 if (node[0] == to[0] && node[1] == to[1])
                 {
-                    List<int[]> path = new List<int[]>();
+                    java.util.Vector path = new java.util.Vector();
                     for (int[] p = node; p[0] != from[0] || p[1] != from[1]; p = prev[p[1] * game.Map.WIDTH + p[0]])
                     {
-                        path.Insert(0, p);
+                        path.InsertElementAt(p, 0);
                     }
                     return path;
                 }
@@ -707,7 +732,7 @@ namespace game
                     if (BitUtil.Check(this.nodeEdge_[node[1]][node[0]], 1 << i) && prev[next[1] * game.Map.WIDTH + next[0]] == null)
                     {
                         prev[next[1] * game.Map.WIDTH + next[0]] = node;
-                        queue.Enqueue(next);
+                        queue.AddElement(next);
                     }
                 }
             }

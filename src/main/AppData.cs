@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using kairo.unity.form;
 using kairo.unity.resource;
@@ -99,36 +98,100 @@ namespace main
 
         private java.util.Vector effects_ = new java.util.Vector();
 
-        private List<KeyValuePair<int, Human>> zsort_ = new List<KeyValuePair<int, Human>>();
+        private java.util.Vector zsort_ = new java.util.Vector();
 
         public AppData()
         {
             AppData.instance_ = this;
-            List<Sound> sounds = new List<Sound>();
-            for (int i = 0; i < SOUND_FILENAME.Length; i++)
+            Sound[] sounds = new Sound[SOUND_FILENAME[0].Length + SOUND_FILENAME[1].Length];
+            for (int i = 0, n = 0; i < SOUND_FILENAME.Length; i++)
             {
-                foreach (string name in SOUND_FILENAME[i])
+                for (int j = 0; j < SOUND_FILENAME[i].Length; j++)
                 {
-                    sounds.Add(new Sound(name, i));
+                    sounds[n++] = new Sound(SOUND_FILENAME[i][j], i);
                 }
             }
-            this.resSound_ = new Resource(0, 0, sounds.ToArray());
+            this.resSound_ = new Resource(0, 0, sounds);
             this.save_ = new SaveData(64, 4, 4);
             this.sysSave_ = new SaveData(16, 1, 1);
             this.sysSave_.ints[3] = 3;
             this.sysSave_.ints[4] = 3;
-            this.tenantData_ = AppData.Load("tenants", row => new TenantData(row));
-            this.clerkData_ = AppData.Load("clerks", row => new ClerkData(row));
-            this.customerData_ = AppData.Load("customers", row => new CustomerData(row));
-            this.countryData_ = AppData.Load("countries", row => new CountryData(row));
-            this.itemData_ = AppData.Load("items", row => new ItemData(row));
-            this.businessData_ = AppData.Load("business", row => new BusinessData(row));
-            this.powerSpotData_ = AppData.Load("powerspots", row => new PowerSpotData(row));
-            this.stampRequestData_ = AppData.Load("requests", row => new StampRequestData(row));
-            this.stampPrizeData_ = AppData.Load("prizes", row => new StampPrizeData(row));
-            this.newsTitles_ = AppData.Load("news", row => row[1]);
-            this.eventData_ = AppData.Load("events", row => new EventData(row));
-            ItemData.ORE_DATAS = Array.FindAll(this.itemData_, item => item.ore_);
+            string[][] rows = AppData.Load("tenants");
+            this.tenantData_ = new TenantData[rows.Length];
+            for (int i = 0; i < rows.Length; i++)
+            {
+                this.tenantData_[i] = new TenantData(rows[i]);
+            }
+            rows = AppData.Load("clerks");
+            this.clerkData_ = new ClerkData[rows.Length];
+            for (int i = 0; i < rows.Length; i++)
+            {
+                this.clerkData_[i] = new ClerkData(rows[i]);
+            }
+            rows = AppData.Load("customers");
+            this.customerData_ = new CustomerData[rows.Length];
+            for (int i = 0; i < rows.Length; i++)
+            {
+                this.customerData_[i] = new CustomerData(rows[i]);
+            }
+            rows = AppData.Load("countries");
+            this.countryData_ = new CountryData[rows.Length];
+            for (int i = 0; i < rows.Length; i++)
+            {
+                this.countryData_[i] = new CountryData(rows[i]);
+            }
+            rows = AppData.Load("items");
+            this.itemData_ = new ItemData[rows.Length];
+            int oreNum = 0;
+            for (int i = 0; i < rows.Length; i++)
+            {
+                this.itemData_[i] = new ItemData(rows[i]);
+                oreNum += this.itemData_[i].ore_ ? 1 : 0;
+            }
+            rows = AppData.Load("business");
+            this.businessData_ = new BusinessData[rows.Length];
+            for (int i = 0; i < rows.Length; i++)
+            {
+                this.businessData_[i] = new BusinessData(rows[i]);
+            }
+            rows = AppData.Load("powerspots");
+            this.powerSpotData_ = new PowerSpotData[rows.Length];
+            for (int i = 0; i < rows.Length; i++)
+            {
+                this.powerSpotData_[i] = new PowerSpotData(rows[i]);
+            }
+            rows = AppData.Load("requests");
+            this.stampRequestData_ = new StampRequestData[rows.Length];
+            for (int i = 0; i < rows.Length; i++)
+            {
+                this.stampRequestData_[i] = new StampRequestData(rows[i]);
+            }
+            rows = AppData.Load("prizes");
+            this.stampPrizeData_ = new StampPrizeData[rows.Length];
+            for (int i = 0; i < rows.Length; i++)
+            {
+                this.stampPrizeData_[i] = new StampPrizeData(rows[i]);
+            }
+            rows = AppData.Load("news");
+            this.newsTitles_ = new string[rows.Length];
+            for (int i = 0; i < rows.Length; i++)
+            {
+                this.newsTitles_[i] = rows[i][1];
+            }
+            rows = AppData.Load("events");
+            this.eventData_ = new EventData[rows.Length];
+            for (int i = 0; i < rows.Length; i++)
+            {
+                this.eventData_[i] = new EventData(rows[i]);
+            }
+            ItemData.ORE_DATAS = new ItemData[oreNum];
+            for (int i = 0, j = 0; i < this.itemData_.Length; i++)
+            {
+                if (this.itemData_[i].ore_)
+                {
+                    ItemData.ORE_DATAS[j++] = this.itemData_[i];
+                }
+            }
             TenantData.SetBaseData(this.tenantData_);
             this.camera = new game.Camera();
             this.map_ = new game.Map();
@@ -162,8 +225,9 @@ namespace main
             }
             TenantData.Build(new int[]{10, 0}, TenantData.GetDataByFlag(1024).id_, 0, false, false);
             game.Tenant room = TenantData.Build(new int[]{11, 0}, 10, 0, false, false);
-            foreach (ClerkData clerk in this.clerkData_)
+            for (int i = 0; i < this.clerkData_.Length; i++)
             {
+                ClerkData clerk = this.clerkData_[i];
                 if (clerk.state_ == 2)
                 {
                     clerk.SpawnHuman();
@@ -198,17 +262,23 @@ namespace main
             return labels;
         }
 
-        public static T[] Load<T>(string name, Func<string[], T> make)
+        public static string[][] Load(string name)
         {
-            List<T> list = new List<T>();
-            foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "res", name + ".tsv")))
+            string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "res", name + ".tsv"));
+            java.util.Vector rows = new java.util.Vector();
+            for (int i = 0; i < lines.Length; i++)
             {
-                if (line.Length > 0 && line[0] != '#')
+                if (lines[i].Length > 0 && lines[i][0] != '#')
                 {
-                    list.Add(make(line.Split('\t')));
+                    rows.AddElement(lines[i].Split('\t'));
                 }
             }
-            return list.ToArray();
+            string[][] result = new string[rows.Size()][];
+            for (int i = 0; i < result.Length; i++)
+            {
+                result[i] = (string[])rows.ElementAt(i);
+            }
+            return result;
         }
 
         public static int Clamp(int value, int min, int max)
@@ -296,7 +366,14 @@ namespace main
 
         public EventData GetEventData(int eventId)
         {
-            return Array.Find(this.eventData_, ev => ev != null && ev.id_ == eventId);
+            for (int i = 0; i < this.eventData_.Length; i++)
+            {
+                if (this.eventData_[i] != null && this.eventData_[i].id_ == eventId)
+                {
+                    return this.eventData_[i];
+                }
+            }
+            return null;
         }
 
         public SubForm ExecEvent(int eventId, string str, int[] args)
@@ -322,10 +399,11 @@ namespace main
             {
                 return false;
             }
-            foreach (string term in ((string)script).Split('&'))
+            string[] terms = ((string)script).Split('&');
+            for (int i = 0; i < terms.Length; i++)
             {
-                bool atLeast = term.Contains(">=");
-                string[] parts = term.Split(atLeast ? ">=" : "==");
+                bool atLeast = terms[i].Contains(">=");
+                string[] parts = terms[i].Split(atLeast ? ">=" : "==");
                 long value = this.GetTermValue(parts[0]);
                 long limit = long.Parse(parts[1]);
                 if (atLeast ? value < limit : value != limit)
@@ -485,31 +563,48 @@ namespace main
 
         public void ClearZSortObjects()
         {
-            this.zsort_.Clear();
+            this.zsort_.RemoveAllElements();
         }
 
         public void ClearZSortObjects(int layer)
         {
-            this.zsort_.RemoveAll(obj => (obj.Key & layer) != 0);
+            for (int i = this.zsort_.Size() - 1; i >= 0; i--)
+            {
+                if (((int)((object[])this.zsort_.ElementAt(i))[0] & layer) != 0)
+                {
+                    this.zsort_.RemoveElementAt(i);
+                }
+            }
         }
 
         public void AddZSortObject(int layer, Human human)
         {
-            this.zsort_.Add(new KeyValuePair<int, Human>(layer, human));
+            this.zsort_.AddElement(new object[]{layer, human});
         }
 
         public void Zsort(int layer)
         {
-            this.zsort_.Sort((a, b) => b.Value.pos_.y_.CompareTo(a.Value.pos_.y_));
+            for (int i = 1; i < this.zsort_.Size(); i++)
+            {
+                object[] obj = (object[])this.zsort_.ElementAt(i);
+                int j = i;
+                while (j > 0 && ((Human)((object[])this.zsort_.ElementAt(j - 1))[1]).pos_.y_ < ((Human)obj[1]).pos_.y_)
+                {
+                    j--;
+                }
+                this.zsort_.RemoveElementAt(i);
+                this.zsort_.InsertElementAt(obj, j);
+            }
         }
 
         public void DrawZSortObjects(Graphics g, uint layerMask)
         {
-            foreach (KeyValuePair<int, Human> obj in this.zsort_)
+            for (int i = 0; i < this.zsort_.Size(); i++)
             {
-                if ((obj.Key & layerMask) != 0)
+                object[] obj = (object[])this.zsort_.ElementAt(i);
+                if (((int)obj[0] & layerMask) != 0)
                 {
-                    obj.Value.Draw(g);
+                    ((Human)obj[1]).Draw(g);
                 }
             }
         }
