@@ -113,11 +113,6 @@ namespace kairo.unity.form
             return forms_.Count == 0 ? null : forms_[forms_.Count - 1];
         }
 
-        public int GetFormCount()
-        {
-            return forms_.Count;
-        }
-
         public void RemoveAllForms()
         {
             while (forms_.Count > 0)

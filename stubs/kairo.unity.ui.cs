@@ -473,7 +473,6 @@ namespace kairo.unity.ui
     public abstract class IApplication
     {
         private static IApplication current_;
-        private int orientation_;
 
         protected IApplication()
         {
@@ -487,14 +486,9 @@ namespace kairo.unity.ui
 
         public abstract string GetPackageName();
 
+        // The stand-in screen has one orientation.
         public void SetOrientation(int orientation)
         {
-            orientation_ = orientation;
-        }
-
-        public int GetOrientation()
-        {
-            return orientation_;
         }
     }
 }

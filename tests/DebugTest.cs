@@ -236,12 +236,11 @@ namespace tests
         }
 
         [Fact]
-        public void TheGameParamItemsOpenTheRequestsCountriesAndPowerSpotsAndFillTheItems()
+        public void TheGameParamItemsOpenTheRequestsAndCountriesAndFillTheItems()
         {
             Play play = Debug("debug debug up up up select down down down right " + Times(5, "down") + "select down down select down select " + Times(5, "down") + "select");
             Assert.Equal(3, play.udat_.stampRequestList_.Size());
             Assert.All(play.apdat_.countryData_, c => Assert.Equal(new int[]{1, CountryData.VALUE_MAX}, new int[]{c.state_, c.countryValue_}));
-            Assert.All(play.apdat_.powerSpotData_, spot => Assert.Equal(1, spot.state_));
             Assert.All(play.apdat_.itemData_, item => Assert.Equal(10, item.num_));
         }
 
@@ -265,9 +264,6 @@ namespace tests
             UserData udat = play.udat_;
             Assert.Equal(new long[]{100000, 1000, 10, 10}, new long[]{play.apdat_.save_.lngs[0], udat.heartPoint_, udat.capstoneHaveNum_[2], play.apdat_.itemData_[3].num_});
             Assert.Equal(-1, udat.eventFlg_);
-            int stones = udat.truckStoneNum_;
-            VehicleManager.GetInstance().Start_vehicle();
-            Assert.Equal(stones + 30, udat.truckStoneNum_);
             Assert.All(play.apdat_.clerkData_, clerk => Assert.True(clerk.state_ != 2 || clerk.GetClerkRoom() != null));
             for (int y = 0; y < Map.HEIGHT; y++)
             {

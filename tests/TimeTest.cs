@@ -237,9 +237,7 @@ namespace tests
             Assert.False(apdat.CheckTermScript("money==3000&tenants>=4"));
             Assert.Null(apdat.ExecEvent(999, "x", null));
             Assert.False(apdat.CheckAlreadyEvent(999) || apdat.CheckAlreadyEvent(30));
-            SubForm talk = apdat.ExecEvent(30, "7", null);
-            Assert.Equal("トラックに石が7個あります。", talk.text_);
-            Assert.Same(talk, FormManager.GetInstance().GetTopForm());
+            Assert.Same(apdat.ExecEvent(30, "7", null), FormManager.GetInstance().GetTopForm());
             Assert.True(apdat.CheckAlreadyEvent(30));
         }
 

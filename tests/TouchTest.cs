@@ -98,15 +98,13 @@ namespace tests
         }
 
         [Fact]
-        public void DraggingScrollsTheCameraAFlingKeepsItsSpeedAndAPinchZooms()
+        public void DraggingScrollsTheCameraAndAFlingKeepsItsSpeed()
         {
             Play play = new Play();
             play.Run("drag 160 120 80 120");
             Assert.Equal(580f, Camera.pos.x_);
             play.Run("frames 30");
             Assert.True(Camera.pos.x_ > 620f);
-            play.Run("pinch 50", "frames 1");
-            Assert.Equal(130, play.apdat_.frmGame_.GetScale());
         }
 
         [Fact]

@@ -60,8 +60,6 @@ namespace game
 
         public int income_;
 
-        public int expense_;
-
         private TenantData tenantData_;
 
         public Tenant(TenantData tenantData, int[] address, int inversion)
@@ -190,13 +188,12 @@ namespace game
 
         public int GetRecordIncome()
         {
-            return this.income_ - this.expense_;
+            return this.income_;
         }
 
         public void RecordReset()
         {
             this.income_ = 0;
-            this.expense_ = 0;
         }
 
         public void AddIncome(int money)
@@ -242,7 +239,6 @@ namespace game
         public void CopyData(Tenant tenant)
         {
             this.income_ = tenant.income_;
-            this.expense_ = tenant.expense_;
             this.addParam_ = tenant.addParam_;
             this.saleNum_ = tenant.saleNum_;
             this.stone_stockNum_ = tenant.stone_stockNum_;

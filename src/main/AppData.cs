@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using kairo.unity.form;
 using kairo.unity.resource;
@@ -99,36 +98,48 @@ namespace main
 
         private java.util.Vector effects_ = new java.util.Vector();
 
-        private List<KeyValuePair<int, Human>> zsort_ = new List<KeyValuePair<int, Human>>();
+        private java.util.Vector zsort_ = new java.util.Vector();
 
         public AppData()
         {
             AppData.instance_ = this;
-            List<Sound> sounds = new List<Sound>();
-            for (int i = 0; i < SOUND_FILENAME.Length; i++)
+            Sound[] sounds = new Sound[SOUND_FILENAME[0].Length + SOUND_FILENAME[1].Length];
+            for (int i = 0, n = 0; i < SOUND_FILENAME.Length; i++)
             {
-                foreach (string name in SOUND_FILENAME[i])
+                for (int j = 0; j < SOUND_FILENAME[i].Length; j++)
                 {
-                    sounds.Add(new Sound(name, i));
+                    sounds[n++] = new Sound(SOUND_FILENAME[i][j], i);
                 }
             }
-            this.resSound_ = new Resource(0, 0, sounds.ToArray());
+            this.resSound_ = new Resource(0, 0, sounds);
             this.save_ = new SaveData(64, 4, 4);
             this.sysSave_ = new SaveData(16, 1, 1);
             this.sysSave_.ints[3] = 3;
             this.sysSave_.ints[4] = 3;
-            this.tenantData_ = AppData.Load("tenants", row => new TenantData(row));
-            this.clerkData_ = AppData.Load("clerks", row => new ClerkData(row));
-            this.customerData_ = AppData.Load("customers", row => new CustomerData(row));
-            this.countryData_ = AppData.Load("countries", row => new CountryData(row));
-            this.itemData_ = AppData.Load("items", row => new ItemData(row));
-            this.businessData_ = AppData.Load("business", row => new BusinessData(row));
-            this.powerSpotData_ = AppData.Load("powerspots", row => new PowerSpotData(row));
-            this.stampRequestData_ = AppData.Load("requests", row => new StampRequestData(row));
-            this.stampPrizeData_ = AppData.Load("prizes", row => new StampPrizeData(row));
-            this.newsTitles_ = AppData.Load("news", row => row[1]);
-            this.eventData_ = AppData.Load("events", row => new EventData(row));
-            ItemData.ORE_DATAS = Array.FindAll(this.itemData_, item => item.ore_);
+            this.tenantData_ = (TenantData[])AppData.Load("tenants", typeof(TenantData));
+            this.clerkData_ = (ClerkData[])AppData.Load("clerks", typeof(ClerkData));
+            this.customerData_ = (CustomerData[])AppData.Load("customers", typeof(CustomerData));
+            this.countryData_ = (CountryData[])AppData.Load("countries", typeof(CountryData));
+            this.itemData_ = (ItemData[])AppData.Load("items", typeof(ItemData));
+            this.businessData_ = (BusinessData[])AppData.Load("business", typeof(BusinessData));
+            this.powerSpotData_ = (PowerSpotData[])AppData.Load("powerspots", typeof(PowerSpotData));
+            this.stampRequestData_ = (StampRequestData[])AppData.Load("requests", typeof(StampRequestData));
+            this.stampPrizeData_ = (StampPrizeData[])AppData.Load("prizes", typeof(StampPrizeData));
+            this.newsTitles_ = (string[])AppData.Load("news", typeof(string));
+            this.eventData_ = (EventData[])AppData.Load("events", typeof(EventData));
+            int oreNum = 0;
+            for (int i = 0; i < this.itemData_.Length; i++)
+            {
+                oreNum += this.itemData_[i].ore_ ? 1 : 0;
+            }
+            ItemData.ORE_DATAS = new ItemData[oreNum];
+            for (int i = 0, j = 0; i < this.itemData_.Length; i++)
+            {
+                if (this.itemData_[i].ore_)
+                {
+                    ItemData.ORE_DATAS[j++] = this.itemData_[i];
+                }
+            }
             TenantData.SetBaseData(this.tenantData_);
             this.camera = new game.Camera();
             this.map_ = new game.Map();
@@ -161,16 +172,12 @@ namespace main
                 this.mapchip_[0][x].SetRoad(true);
             }
             TenantData.Build(new int[]{10, 0}, TenantData.GetDataByFlag(1024).id_, 0, false, false);
-            game.Tenant room = TenantData.Build(new int[]{11, 0}, 10, 0, false, false);
-            foreach (ClerkData clerk in this.clerkData_)
+            TenantData.Build(new int[]{11, 0}, 10, 0, false, false);
+            for (int i = 0; i < this.clerkData_.Length; i++)
             {
-                if (clerk.state_ == 2)
+                if (this.clerkData_[i].state_ == 2)
                 {
-                    clerk.SpawnHuman();
-                    if (room.GetUserClerk() == null)
-                    {
-                        ClerkData.RegistClerkRoom(clerk, room);
-                    }
+                    this.clerkData_[i].SpawnHuman();
                 }
             }
             udat.truckAddress_ = new int[]{game.Map.WIDTH - 1, 0};
@@ -198,17 +205,25 @@ namespace main
             return labels;
         }
 
-        public static T[] Load<T>(string name, Func<string[], T> make)
+        // Reads res/<name>.tsv: each row that is neither blank nor a comment makes one object of the type from its
+        // columns (a string table keeps each row's second column).
+        public static Array Load(string name, Type type)
         {
-            List<T> list = new List<T>();
-            foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "res", name + ".tsv")))
+            string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "res", name + ".tsv"));
+            java.util.Vector rows = new java.util.Vector();
+            for (int i = 0; i < lines.Length; i++)
             {
-                if (line.Length > 0 && line[0] != '#')
+                if (lines[i].Length > 0 && lines[i][0] != '#')
                 {
-                    list.Add(make(line.Split('\t')));
+                    rows.AddElement(lines[i].Split('\t'));
                 }
             }
-            return list.ToArray();
+            Array result = Array.CreateInstance(type, rows.Size());
+            for (int i = 0; i < rows.Size(); i++)
+            {
+                result.SetValue(type == typeof(string) ? ((string[])rows.ElementAt(i))[1] : Activator.CreateInstance(type, new object[]{rows.ElementAt(i)}), i);
+            }
+            return result;
         }
 
         public static int Clamp(int value, int min, int max)
@@ -296,7 +311,14 @@ namespace main
 
         public EventData GetEventData(int eventId)
         {
-            return Array.Find(this.eventData_, ev => ev != null && ev.id_ == eventId);
+            for (int i = 0; i < this.eventData_.Length; i++)
+            {
+                if (this.eventData_[i] != null && this.eventData_[i].id_ == eventId)
+                {
+                    return this.eventData_[i];
+                }
+            }
+            return null;
         }
 
         public SubForm ExecEvent(int eventId, string str, int[] args)
@@ -322,10 +344,11 @@ namespace main
             {
                 return false;
             }
-            foreach (string term in ((string)script).Split('&'))
+            string[] terms = ((string)script).Split('&');
+            for (int i = 0; i < terms.Length; i++)
             {
-                bool atLeast = term.Contains(">=");
-                string[] parts = term.Split(atLeast ? ">=" : "==");
+                bool atLeast = terms[i].Contains(">=");
+                string[] parts = terms[i].Split(atLeast ? ">=" : "==");
                 long value = this.GetTermValue(parts[0]);
                 long limit = long.Parse(parts[1]);
                 if (atLeast ? value < limit : value != limit)
@@ -485,31 +508,48 @@ namespace main
 
         public void ClearZSortObjects()
         {
-            this.zsort_.Clear();
+            this.zsort_.RemoveAllElements();
         }
 
         public void ClearZSortObjects(int layer)
         {
-            this.zsort_.RemoveAll(obj => (obj.Key & layer) != 0);
+            for (int i = this.zsort_.Size() - 1; i >= 0; i--)
+            {
+                if (((int)((object[])this.zsort_.ElementAt(i))[0] & layer) != 0)
+                {
+                    this.zsort_.RemoveElementAt(i);
+                }
+            }
         }
 
         public void AddZSortObject(int layer, Human human)
         {
-            this.zsort_.Add(new KeyValuePair<int, Human>(layer, human));
+            this.zsort_.AddElement(new object[]{layer, human});
         }
 
         public void Zsort(int layer)
         {
-            this.zsort_.Sort((a, b) => b.Value.pos_.y_.CompareTo(a.Value.pos_.y_));
+            for (int i = 1; i < this.zsort_.Size(); i++)
+            {
+                object[] obj = (object[])this.zsort_.ElementAt(i);
+                int j = i;
+                while (j > 0 && ((Human)((object[])this.zsort_.ElementAt(j - 1))[1]).pos_.y_ < ((Human)obj[1]).pos_.y_)
+                {
+                    j--;
+                }
+                this.zsort_.RemoveElementAt(i);
+                this.zsort_.InsertElementAt(obj, j);
+            }
         }
 
         public void DrawZSortObjects(Graphics g, uint layerMask)
         {
-            foreach (KeyValuePair<int, Human> obj in this.zsort_)
+            for (int i = 0; i < this.zsort_.Size(); i++)
             {
-                if ((obj.Key & layerMask) != 0)
+                object[] obj = (object[])this.zsort_.ElementAt(i);
+                if (((int)obj[0] & layerMask) != 0)
                 {
-                    obj.Value.Draw(g);
+                    ((Human)obj[1]).Draw(g);
                 }
             }
         }
