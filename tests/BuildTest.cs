@@ -110,6 +110,20 @@ namespace tests
         }
 
         [Fact]
+        public void ASiteNoClerkCanReachWaitsWithoutHoldingBackTheSitesAfterIt()
+        {
+            Play play = CloseBuildWindows(Keys(Menu(Keys(Menu(new Play(), 0, 0), "up select soft2"), 0, 5), "select"));
+            Tenant upper = Chip(12, 1).GetTenant();
+            Keys(Keys(play, "down right select").Run("frames 6", "key select", "frames 6"), "soft2");
+            Tenant lower = Chip(13, 0).GetTenant();
+            RunUntil(play, () => lower.state_ == 1);
+            Assert.Equal(0, upper.stoneIn_);
+            Keys(Menu(play, 0, 1), "left up select soft2");
+            Assert.NotNull(Chip(12, 1).GetStair());
+            RunUntil(play, () => upper.state_ == 1);
+        }
+
+        [Fact]
         public void DestructAsksTenantOrStairRefusesTheLastEntranceAndMoveKeepsTheTenantsData()
         {
             UserData.DEBUG_TENANTBUILD_CUT = 1;

@@ -216,6 +216,18 @@ namespace tests
         }
 
         [Fact]
+        public void AClerkHiredWhileAClerkRoomStandsEmptyIsGivenIt()
+        {
+            Play play = At(1, 0, 0, 0);
+            data.TenantData.Build(new int[]{13, 0}, 10, 0, false, true);
+            Tenant room = data.TenantData.Build(new int[]{14, 0}, 10, 0, false, true);
+            Assert.Null(room.GetUserClerk());
+            Close(play.Run("frames 1")).udat_.monthCnt_ = AppData.DAY_SECOND1 * 20 * 84 / 100 - 1;
+            Assert.Contains("  16  60 アメン", play.Run("frames 1").Screen());
+            Assert.Contains("  27 224 従業員部屋\n 138 224 アメン\n", Close(play).Run("tap 180 165", "frames 7").Screen());
+        }
+
+        [Fact]
         public void MoneyBelowZeroAndLowHeartFireTheirEventsOnceInReadingOrder()
         {
             Play play = new Play();

@@ -52,6 +52,7 @@ namespace tests
             Assert.Contains("ピラミッド作りを支える", play.Screen());
             play.Run("key select", "frames 1", TapOn(clerk), "frames 6", "key select", "frames 6");
             Assert.DoesNotContain("ピラミッド作りを支える", play.Screen());
+            Assert.Contains(" 111  41 ▼\n", play.Run("key soft2", "frames 1", "pinch 60", "frames 30").Screen());
         }
 
         [Fact]
@@ -134,7 +135,9 @@ namespace tests
         [Fact]
         public void TheCameraSettlesInsideItsAreaWhenTheCursorLiesBeyondIt()
         {
-            Play play = new Play().Run("tap 200 196");
+            Play play = new Play().Run("frames 40", "pinch 200", "frames 5", "key up", "frames 1", "key up", "frames 1", "key up", "frames 60");
+            Assert.Contains("◎", play.Screen());
+            play.Run("tap 200 196");
             for (int i = 0; i < 20; i++)
             {
                 play.Run("key right", "frames 1");
@@ -146,6 +149,7 @@ namespace tests
             Assert.Equal(new float[]{x, y}, new float[]{Camera.pos.x_, Camera.pos.y_});
             Assert.Equal(0, play.apdat_.camera.CheckOutOfArea());
             Assert.Equal(31, Camera.camera_address[0]);
+            Assert.Contains("◎", play.Screen());
         }
 
         [Fact]

@@ -146,6 +146,14 @@ namespace data
             if (hired)
             {
                 this.SpawnHuman();
+                for (int i = 0; i < UserData.GetInstance().tenantList_.Size(); i++)
+                {
+                    Tenant tenant = (Tenant)UserData.GetInstance().tenantList_.ElementAt(i);
+                    if (tenant.state_ != 0)
+                    {
+                        tenant.RegistFreeClerk();
+                    }
+                }
             }
         }
 

@@ -186,11 +186,12 @@ namespace game
             bool limit = CAMERA_LIMIT && !form.cameraIsTouch_ && !form.view_.CheckFirstTouch(17);
             float goX = limit ? Camera.Limit(cursor_pos.x_, 0) : cursor_pos.x_;
             float goY = limit ? Camera.Limit(cursor_pos.y_, 1) : cursor_pos.y_;
-            if (Math.Abs(cursor_pos.x_ - pos.x_) > 80f)
+            float zoom = 100f / form.scale_;
+            if (Math.Abs(cursor_pos.x_ - pos.x_) > 80f * zoom)
             {
                 pos.x_ += (goX - pos.x_) / 8f;
             }
-            if (Math.Abs(cursor_pos.y_ - pos.y_) > 60f)
+            if (Math.Abs(cursor_pos.y_ - pos.y_) > 60f * zoom)
             {
                 pos.y_ += (goY - pos.y_) / 8f;
             }
@@ -201,10 +202,11 @@ namespace game
             }
         }
 
-        // The nearest value to v on axis i that keeps the view inside CAMERA_RECT.
+        // The nearest value to v on axis i that keeps the view, at the game screen's scale, inside CAMERA_RECT.
         private static float Limit(float v, int i)
         {
-            return Math.Max(CAMERA_RECT[1][i] + HALF_VIEW, Math.Min(CAMERA_RECT[0][i] - HALF_VIEW, v));
+            float half = HALF_VIEW * 100f / AppData.GetInstance().frmGame_.scale_;
+            return Math.Max(CAMERA_RECT[1][i] + half, Math.Min(CAMERA_RECT[0][i] - half, v));
         }
 
         private bool MoveTo(int x, int y)
@@ -245,11 +247,11 @@ namespace game
         public int CheckOutOfArea()
         {
             int result = 0;
-            if (pos.x_ < CAMERA_RECT[1][0] + HALF_VIEW || pos.x_ > CAMERA_RECT[0][0] - HALF_VIEW)
+            if (pos.x_ != Camera.Limit(pos.x_, 0))
             {
                 result |= 1;
             }
-            if (pos.y_ < CAMERA_RECT[1][1] + HALF_VIEW || pos.y_ > CAMERA_RECT[0][1] - HALF_VIEW)
+            if (pos.y_ != Camera.Limit(pos.y_, 1))
             {
                 result |= 2;
             }

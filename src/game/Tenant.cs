@@ -226,6 +226,12 @@ namespace game
         {
             this.state_ = 1;
             this.UpdateTenantParam();
+            this.RegistFreeClerk();
+        }
+
+        // an open clerk room without a clerk goes to the first hired clerk who has none
+        public void RegistFreeClerk()
+        {
             ClerkData[] clerks = AppData.GetInstance().clerkData_;
             for (int i = 0; this.tenantData_.storeType_ == 2 && this.userClerk_ == null && i < clerks.Length; i++)
             {

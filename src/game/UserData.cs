@@ -200,7 +200,7 @@ namespace game
                 {
                     coming += this.humans_.ElementAt(j) != carrier && ((Human)this.humans_.ElementAt(j)).target_ == tenant ? 1 : 0;
                 }
-                if (tenant.state_ == 0 && tenant.stoneIn_ + coming < tenant.buildStoneNum_)
+                if (tenant.state_ == 0 && tenant.stoneIn_ + coming < tenant.buildStoneNum_ && this.FindPath(carrier.address_, tenant.baseAddress_) != null)
                 {
                     return tenant;
                 }

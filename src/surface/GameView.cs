@@ -54,11 +54,16 @@ namespace surface
                 {
                     effect.time_--;
                 }
-                if (human != null && FormManager.GetInstance().GetTopForm() is GameForm)
+                GameForm game = FormManager.GetInstance().GetTopForm() as GameForm;
+                if (human != null && game != null)
                 {
+                    // the game screen is drawn scaled about the camera's centre
+                    int[] center = new int[2];
+                    Camera.ConvertGlobalToCamera(Camera.pos, center);
                     Camera.ConvertGlobalToCamera(human.pos_, cpos);
+                    float scale = game.scale_ / 100f;
                     g.SetColor(Graphics.GetColorOfRGB(255, 255, 0));
-                    g.DrawString("▼", (float)(cpos[0] - 6), (float)(cpos[1] - 56));
+                    g.DrawString("▼", center[0] + (cpos[0] - 6 - center[0]) * scale, center[1] + (cpos[1] - 56 - center[1]) * scale);
                 }
             }
             MyFormBase top = FormManager.GetInstance().GetTopForm() as MyFormBase;
