@@ -56,13 +56,13 @@ namespace example
             GameView view = GameView.GetInstance();
             switch (words.Length > 0 ? words[0] : string.Empty)
             {
-                case "frames":
+                case "frames" when words.Length > 1:
                     return this.Frames(n[1]);
-                case "tap":
+                case "tap" when words.Length > 2:
                     view.TouchDown(n[1], n[2]);
                     view.TouchUp(n[1], n[2]);
                     break;
-                case "drag":
+                case "drag" when words.Length > 4:
                     int steps = Math.Max(1, Math.Max(Math.Abs(n[3] - n[1]), Math.Abs(n[4] - n[2])) / DRAG_STEP);
                     view.TouchDown(n[1], n[2]);
                     for (int i = 1; i <= steps; i++)
@@ -75,10 +75,10 @@ namespace example
                     }
                     view.TouchUp(n[3], n[4]);
                     break;
-                case "pinch":
+                case "pinch" when words.Length > 1:
                     view.Pinch(n[1]);
                     break;
-                case "key":
+                case "key" when words.Length > 1:
                     Canvas.GetInstance().PressKey(KEYS.TryGetValue(words[1], out int key) ? key : n[1]);
                     break;
                 case "screen":

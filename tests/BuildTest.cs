@@ -232,6 +232,13 @@ namespace tests
             Camera.camera_address[0] = 16;
             Camera.camera_address[1] = 2;
             Assert.False(game.ChBuildRoad2(A(16, 2), true, TenantData.tenantData_route));
+            TenantData.BuildRoadFirstSelect(A(2, 1));
+            Camera.camera_address[0] = 4;
+            Camera.camera_address[1] = 1;
+            Assert.False(game.ChBuildRoad2(A(4, 1), true, TenantData.tenantData_route));
+            TenantData.BuildRoadFirstSelect(A(2, 0));
+            Camera.camera_address[1] = 0;
+            Assert.True(game.ChBuildRoad2(A(4, 0), true, TenantData.tenantData_route));
             Check(game.ChBuildRoad1(A(13, 2), true, TenantData.tenantData_route), false, "下に建設物がありません");
             Assert.False(game.ChBuildElevator1(A(11, 0), true, elevator));
         }
