@@ -344,11 +344,6 @@ namespace kairo.unity.ui
         public void DrawFrame(Graphics g, float x, float y, Image[] images, int frame, int option)
         {
         }
-
-        public int[] GetSprite(int frame, int index)
-        {
-            return new int[] { 0, 0, width_, height_, width_, height_, -width_ / 2, -height_ };
-        }
     }
 
     public class Sound

@@ -299,16 +299,6 @@ namespace main
             return money <= this.save_.lngs[0];
         }
 
-        public int GetTime()
-        {
-            return this.GetTime(this.save_.ints[3], this.save_.ints[4]);
-        }
-
-        public int GetTime(int week, int hour)
-        {
-            return week * 10800 + hour;
-        }
-
         public EventData GetEventData(int eventId)
         {
             for (int i = 0; i < this.eventData_.Length; i++)
