@@ -54,7 +54,7 @@ namespace tests
             Array.Copy(new int[]{10, 30, 5}, ClerkData.WORK_RATE, 3);
             Tenant.TP_USERATE_MAX = 100;
             DebugForm.ch_vehicleId = DebugForm.ch_fullMoonMode = DebugForm.ch_coach = DebugForm.ch_ufoPattern = 0;
-            DebugForm.ch_csIndex = DebugForm.chpd_yaer = DebugForm.ch_fps = DebugForm.debug_clerk_changePolicy = 0;
+            DebugForm.ch_csIndex = DebugForm.chpd_year = DebugForm.ch_fps = DebugForm.debug_clerk_changePolicy = 0;
         }
 
         [Fact]
