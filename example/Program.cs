@@ -52,34 +52,34 @@ namespace example
         public bool Run(string line)
         {
             string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            int[] n = Array.ConvertAll(words, word => int.TryParse(word, out int value) ? value : 0);
+            int[] numbers = Array.ConvertAll(words, word => int.TryParse(word, out int value) ? value : 0);
             GameView view = GameView.GetInstance();
             switch (words.Length > 0 ? words[0] : string.Empty)
             {
                 case "frames" when words.Length > 1:
-                    return this.Frames(n[1]);
+                    return this.Frames(numbers[1]);
                 case "tap" when words.Length > 2:
-                    view.TouchDown(n[1], n[2]);
-                    view.TouchUp(n[1], n[2]);
+                    view.TouchDown(numbers[1], numbers[2]);
+                    view.TouchUp(numbers[1], numbers[2]);
                     break;
                 case "drag" when words.Length > 4:
-                    int steps = Math.Max(1, Math.Max(Math.Abs(n[3] - n[1]), Math.Abs(n[4] - n[2])) / DRAG_STEP);
-                    view.TouchDown(n[1], n[2]);
+                    int steps = Math.Max(1, Math.Max(Math.Abs(numbers[3] - numbers[1]), Math.Abs(numbers[4] - numbers[2])) / DRAG_STEP);
+                    view.TouchDown(numbers[1], numbers[2]);
                     for (int i = 1; i <= steps; i++)
                     {
-                        view.TouchMove(n[1] + (n[3] - n[1]) * i / steps, n[2] + (n[4] - n[2]) * i / steps);
+                        view.TouchMove(numbers[1] + (numbers[3] - numbers[1]) * i / steps, numbers[2] + (numbers[4] - numbers[2]) * i / steps);
                         if (!this.Frames(1))
                         {
                             return false;
                         }
                     }
-                    view.TouchUp(n[3], n[4]);
+                    view.TouchUp(numbers[3], numbers[4]);
                     break;
                 case "pinch" when words.Length > 1:
-                    view.Pinch(n[1]);
+                    view.Pinch(numbers[1]);
                     break;
                 case "key" when words.Length > 1:
-                    Canvas.GetInstance().PressKey(KEYS.TryGetValue(words[1], out int key) ? key : n[1]);
+                    Canvas.GetInstance().PressKey(KEYS.TryGetValue(words[1], out int key) ? key : numbers[1]);
                     break;
                 case "screen":
                     Console.WriteLine(this.app_.GetScreen().GetText());

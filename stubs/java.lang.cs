@@ -1,4 +1,4 @@
-// Stand-in for the Java runtime's java.lang helpers used by the port: small working replacement.
+// Stand-in for the Java runtime's java.lang helpers used by the port.
 using System;
 
 namespace java.lang

@@ -1,4 +1,4 @@
-// Stand-in for the Java runtime's java.util.Vector used by the port: small working replacement.
+// Stand-in for the Java runtime's java.util.Vector used by the port.
 using System.Collections.Generic;
 
 namespace java.util
@@ -54,11 +54,6 @@ namespace java.util
         public bool Contains(object obj)
         {
             return items_.Contains(obj);
-        }
-
-        public int IndexOf(object obj)
-        {
-            return items_.IndexOf(obj);
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the maker's kairo.common.cfg build switches: small working replacement.
+// Stand-in for the maker's kairo.common.cfg build switches.
 namespace kairo.common.cfg
 {
     public class Config

@@ -1,4 +1,4 @@
-// Stand-in for the maker's kairo.unity.form framework (forms and the form stack): small working replacement.
+// Stand-in for the maker's kairo.unity.form framework (forms and the form stack).
 using System.Collections.Generic;
 
 namespace kairo.unity.form

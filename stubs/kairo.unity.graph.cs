@@ -1,4 +1,4 @@
-// Stand-in for the maker's kairo.unity.graph easing helper: small working replacement.
+// Stand-in for the maker's kairo.unity.graph easing helper.
 using System;
 
 namespace kairo.unity.graph

@@ -1,4 +1,4 @@
-// Stand-in for the maker's kairo.unity.graphics offscreen layers: small working replacement.
+// Stand-in for the maker's kairo.unity.graphics offscreen layers.
 using System.Collections.Generic;
 
 namespace kairo.unity.graphics
@@ -14,7 +14,6 @@ namespace kairo.unity.graphics
         private RenderMethod dynamicRender_;
         private RenderMethod staticRender_;
         private GetLayoutMethod getLayout_;
-        private int option_;
         private kairo.unity.ui.Image statics_;
         private kairo.unity.ui.Image image_;
         private bool staticsPending_ = true;
@@ -25,7 +24,6 @@ namespace kairo.unity.graphics
             offscreen.dynamicRender_ = dynamicRender;
             offscreen.staticRender_ = staticRender;
             offscreen.getLayout_ = getLayout;
-            offscreen.option_ = option;
             live_.Add(offscreen);
             return offscreen;
         }

@@ -1,4 +1,4 @@
-// Stand-in for the maker's kairo.unity.m3d4.util3d vector type: small working replacement.
+// Stand-in for the maker's kairo.unity.m3d4.util3d vector type.
 namespace kairo.unity.m3d4.util3d
 {
     public class Vector3D

@@ -1,4 +1,4 @@
-// Stand-in for the maker's kairo.unity.resource loader (art is missing): small working replacement.
+// Stand-in for the maker's kairo.unity.resource loader (art is missing).
 namespace kairo.unity.resource
 {
     public class Resource

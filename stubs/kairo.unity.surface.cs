@@ -1,4 +1,4 @@
-// Stand-in for the maker's kairo.unity.surface framework (view, touch areas, touch events): small working replacement.
+// Stand-in for the maker's kairo.unity.surface framework (view, touch areas, touch events).
 using System;
 using System.Collections.Generic;
 

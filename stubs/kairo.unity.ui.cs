@@ -1,4 +1,4 @@
-// Stand-in for the maker's kairo.unity.ui framework (renderer, keys, sound, app): small working replacement.
+// Stand-in for the maker's kairo.unity.ui framework (renderer, keys, sound, app).
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,4 @@
-// Stand-in for the maker's kairo.unity.util helpers (bits, vectors, arrays, log): small working replacement.
+// Stand-in for the maker's kairo.unity.util helpers (bits, vectors, arrays, log).
 using System;
 using System.Collections.Generic;
 
@@ -38,11 +38,6 @@ namespace kairo.unity.util
         public object LastElement()
         {
             return items_[items_.Count - 1];
-        }
-
-        public object ElementAt(int index)
-        {
-            return items_[index];
         }
 
         public void AddElement(object obj)

@@ -7,7 +7,7 @@ using game;
 
 namespace tests
 {
-    // G6 build and G7 destruct/move: state 1 of the game screen, started from the menu.
+    // Build and destruct/move: state 1 of the game screen, started from the menu.
     public class BuildTest
     {
         // Opens the menu (soft label 8), picks an entry and, for build (0), a row of the build list.

@@ -9,7 +9,7 @@ using main;
 
 namespace tests
 {
-    // The debug menu (D1-D4): debug key 1 on the game screen of the debug build opens it.
+    // The debug menu: debug key 1 on the game screen of the debug build opens it.
     public class DebugTest : IDisposable
     {
         // A debug game past the first talks (events 4 and 5), then the keys, one a frame.

@@ -23,7 +23,7 @@ namespace data
             this.state_ = int.Parse(row[4]);
         }
 
-        public static void SetPowerSpotData(bool flag)
+        public static void SetPowerSpotData(bool announce)
         {
             AppData apdat = AppData.GetInstance();
             for (int j = 0; j < apdat.powerSpotData_.Length; j++)
@@ -36,7 +36,7 @@ namespace data
                     Mapchip right = Mapchip.GetMapchip(tenant.baseAddress_[0] + tenant.GetTenantData().sizeW_, tenant.baseAddress_[1]);
                     active = tenant.GetTenantData().id_ == spot.tenantIds_[0] && right != null && right.GetTenant() != null && right.GetTenant().GetTenantData().id_ == spot.tenantIds_[1];
                 }
-                if (flag && active && !spot.active_)
+                if (announce && active && !spot.active_)
                 {
                     apdat.AddPopupMessage(0, spot.name_ + "が生まれました");
                 }

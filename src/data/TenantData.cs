@@ -185,7 +185,7 @@ namespace data
             UserData.GetInstance().Update_calNeedData();
         }
 
-        public static game.Tenant Build(int[] address, int tenantDataId, int inversion, bool b1, bool b2)
+        public static game.Tenant Build(int[] address, int tenantDataId, int inversion, bool site, bool update)
         {
             TenantData tenantData = AppData.GetInstance().tenantData_[tenantDataId];
             game.Tenant tenant = new game.Tenant(tenantData, address, inversion);
@@ -201,22 +201,22 @@ namespace data
                     }
                 }
             }
-            if (!b1)
+            if (!site)
             {
                 tenant.Open();
             }
             UserData.GetInstance().tenantList_.AddElement(tenant);
-            if (b2)
+            if (update)
             {
                 UpdateMapData();
             }
             return tenant;
         }
 
-        public static void BuildStair(int[] address, int tenantDataId, int inversion, bool b1, bool b2)
+        public static void BuildStair(int[] address, int tenantDataId, int inversion, bool site, bool update)
         {
             Mapchip.GetMapchip(address[0], address[1]).stair_ = new Stair(address, inversion);
-            if (b2)
+            if (update)
             {
                 UpdateMapData();
             }
@@ -227,7 +227,7 @@ namespace data
             firstSelectAddress = new int[]{address[0], address[1]};
         }
 
-        public static void BuildRoad(int[] address, int tenantDataId, bool flag)
+        public static void BuildRoad(int[] address, int tenantDataId, bool update)
         {
             bool vertical = Math.Abs(firstSelectAddress[1] - address[1]) >= Math.Abs(firstSelectAddress[0] - address[0]);
             int from = vertical ? Math.Min(firstSelectAddress[1], address[1]) : Math.Min(firstSelectAddress[0], address[0]);
@@ -240,28 +240,28 @@ namespace data
                     mapchip.SetRoad(true);
                 }
             }
-            if (flag)
+            if (update)
             {
                 UpdateMapData();
             }
         }
 
-        public static void BuildElevator(int[] address, int tenantDataId, bool b1, bool b2, int buildStoneNum)
+        public static void BuildElevator(int[] address, int tenantDataId, bool site, bool update, int buildStoneNum)
         {
             for (int y = Math.Min(firstSelectAddress[1], address[1]); y <= Math.Max(firstSelectAddress[1], address[1]); y++)
             {
                 if (Mapchip.GetMapchip(firstSelectAddress[0], y).GetTenant() == null)
                 {
-                    Build(new int[]{firstSelectAddress[0], y}, tenantDataId, 0, b1, false).buildStoneNum_ = buildStoneNum;
+                    Build(new int[]{firstSelectAddress[0], y}, tenantDataId, 0, site, false).buildStoneNum_ = buildStoneNum;
                 }
             }
-            if (b2)
+            if (update)
             {
                 UpdateMapData();
             }
         }
 
-        public static void DestructTenant(int[] address, bool b1, bool b2)
+        public static void DestructTenant(int[] address, bool returnItem, bool update)
         {
             game.Tenant tenant = Mapchip.GetMapchip(address[0], address[1]).GetTenant();
             TenantData tenantData = tenant.GetTenantData();
@@ -273,29 +273,29 @@ namespace data
                 }
             }
             UserData.GetInstance().tenantList_.RemoveElement(tenant);
-            if (b1 && tenant.equipItem_ != null)
+            if (returnItem && tenant.equipItem_ != null)
             {
                 tenant.equipItem_.AddItem();
             }
-            if (b2)
+            if (update)
             {
                 UpdateMapData();
             }
         }
 
-        public static void DesutructStair(int[] address, bool flag)
+        public static void DesutructStair(int[] address, bool update)
         {
             Mapchip.GetMapchip(address[0], address[1]).stair_ = null;
-            if (flag)
+            if (update)
             {
                 UpdateMapData();
             }
         }
 
-        public static void DesutructRoad(int[] address, bool flag)
+        public static void DesutructRoad(int[] address, bool update)
         {
             Mapchip.GetMapchip(address[0], address[1]).SetRoad(false);
-            if (flag)
+            if (update)
             {
                 UpdateMapData();
             }
@@ -306,9 +306,9 @@ namespace data
             DesutructRoad(address, true);
         }
 
-        public static void DestructRock(int[] address, bool b1, bool b2)
+        public static void DestructRock(int[] address, bool returnItem, bool update)
         {
-            DestructTenant(address, b1, b2);
+            DestructTenant(address, returnItem, update);
             UserData.GetInstance().rockBrokenNum_++;
         }
 

@@ -127,11 +127,10 @@ namespace form
 
         public static bool QueueTalk(FormBase form)
         {
-            java.util.Vector queue = AppData.GetInstance().talkQueue_;
             SubForm top = FormManager.GetInstance().GetTopForm() as SubForm;
             if (form is SubForm subForm && subForm.formType_ == TYPE_TALK && top != null && top.formType_ == TYPE_TALK)
             {
-                queue.AddElement(form);
+                AppData.GetInstance().talkQueue_.AddElement(form);
                 return true;
             }
             return false;
@@ -144,12 +143,12 @@ namespace form
 
         public static void Draw_icon(Graphics g, int x, int y, int iconType, int iconId)
         {
-            AppData.GetInstance().resCom_.DrawSeb(g, (float)x, (float)y, iconType, iconId);
+            AppData.GetInstance().resCom_.DrawSeb(g, x, y, iconType, iconId);
         }
 
         public static void Draw_charaBackRect(Graphics g, int x, int y, int w, int h, int type)
         {
-            g.DrawRect((float)x, (float)y, (float)w, (float)h);
+            g.DrawRect(x, y, w, h);
         }
 
         public override bool Init()
@@ -158,7 +157,7 @@ namespace form
             this.cursor_ = 0;
             this.page_ = 0;
             this.result_ = -1;
-            this.SetSoftLabel(AppData.softLabels_[0], AppData.softLabels_[3], null, null);
+            this.SetSoftLabel(AppData.softLabels_[0], AppData.softLabels_[FormCommon.LABEL_CANCEL], null, null);
             if (this.formType_ == 13)
             {
                 UserData.GetInstance().SetPyramidCharmAndPPower();
@@ -297,14 +296,14 @@ namespace form
                 TenantData.tenantBuildInversion = 0;
                 UserData.GetInstance().capStoneSelectId_ = item[2];
                 TenantData.ChangeTBMode(item[1]);
-                game.ChangeState(1);
+                game.ChangeState(GameForm.STATE_BUILD);
                 game.SetBuildTenantRect(this.apdat_.tenantData_[item[0]]);
             }
             else if (this.cursor_ <= 2)
             {
                 TenantData.tenantBuildId = TenantData.tenantData_route.id_;
                 TenantData.ChangeTBMode(this.cursor_ == 1 ? 5 : 9);
-                game.ChangeState(1);
+                game.ChangeState(GameForm.STATE_BUILD);
             }
             else
             {
@@ -477,9 +476,9 @@ namespace form
             Font font = g.GetFont(null);
             int y = this.formType_ == TYPE_TALK ? 150 : (this.value2_ > 0 ? this.value2_ : 40);
             g.SetColor(Graphics.GetColorOfRGB(0, 0, 0));
-            g.FillRect(10f, (float)y, 220f, (float)(224 - y));
+            g.FillRect(10f, y, 220f, 224 - y);
             g.SetColor(Graphics.GetColorOfRGB(255, 215, 0));
-            g.DrawString(this.GetTitle(), 16f, (float)(y + 4));
+            g.DrawString(this.GetTitle(), 16f, y + 4);
             g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
             int lineY = y + (this.GetTitle() != null ? 20 : 4);
             java.util.Vector lines = this.GetLines();
@@ -493,7 +492,7 @@ namespace form
                     {
                         n--;
                     }
-                    g.DrawString(rest.Substring(0, n), 16f, (float)lineY);
+                    g.DrawString(rest.Substring(0, n), 16f, lineY);
                     rest = rest.Substring(n);
                     lineY += 14;
                 }
@@ -502,7 +501,7 @@ namespace form
             int first = System.Math.Max(0, this.cursor_ - CHOICE_NUM + 1);
             for (int i = first; choices != null && i < choices.Length && i < first + CHOICE_NUM; i++)
             {
-                g.DrawString((i == this.cursor_ ? "▶" : "  ") + choices[i], 16f, (float)(lineY + (i - first) * 14));
+                g.DrawString((i == this.cursor_ ? "▶" : "  ") + choices[i], 16f, lineY + (i - first) * 14);
             }
         }
     }

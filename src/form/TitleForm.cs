@@ -29,7 +29,7 @@ namespace form
         public override void Draw(Graphics g)
         {
             g.SetColor(Graphics.GetColorOfRGB(0, 0, 0));
-            g.FillRect(0f, 0f, (float)this.view_.GetGameWidth(), (float)this.view_.GetGameHeight());
+            g.FillRect(0f, 0f, this.view_.GetGameWidth(), this.view_.GetGameHeight());
             g.SetColor(Graphics.GetColorOfRGB(255, 215, 0));
             g.DrawString("ピラミッド建設記", 72f, 90f);
             g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));

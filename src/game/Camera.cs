@@ -43,7 +43,7 @@ namespace game
 
         private static Camera instance_;
 
-        private static int[] drawCenter_ = new int[]{120, 120};
+        private static int[] drawCenter_ = new int[]{HALF_VIEW, HALF_VIEW};
 
         public int state_;
 
@@ -134,7 +134,7 @@ namespace game
             {
                 this.cursorCnt_--;
             }
-            UserData.GetInstance().SetDispBtmBar(this.subHuman_ != null || this.lastHuman_ != null || this.subTenant_ != null || this.lastTenant_ != null || form.state_ != 0);
+            UserData.GetInstance().SetDispBtmBar(this.subHuman_ != null || this.lastHuman_ != null || this.subTenant_ != null || this.lastTenant_ != null || form.state_ != GameForm.STATE_MAIN);
             if (this.state_ == 2)
             {
                 if (this.MoveTo(camera_gopos[0], camera_gopos[1]))
@@ -177,7 +177,7 @@ namespace game
                 pos.x_ += speed.x_;
                 pos.y_ -= speed.z_;
                 speed.Set(Math.Abs(speed.x_) < 1f ? 0f : speed.x_ * FLING_DECAY, 0f, Math.Abs(speed.z_) < 1f ? 0f : speed.z_ * FLING_DECAY);
-                if (form.state_ == 0)
+                if (form.state_ == GameForm.STATE_MAIN)
                 {
                     cursor_pos.Set(pos);
                     this.SetCameraRect();
@@ -241,7 +241,7 @@ namespace game
             }
             Camera.ConvertScreenToCamera(Map.MAPCHIP_SPOS[camera_address[1]][camera_address[0]], camera_cpos);
             g.SetColor(Graphics.GetColorOfRGB(255, 255, 0));
-            g.DrawString("◎", (float)(camera_cpos[0] + 14), (float)(camera_cpos[1] - 26));
+            g.DrawString("◎", camera_cpos[0] + 14, camera_cpos[1] - 26);
         }
 
         public int CheckOutOfArea()
@@ -275,7 +275,7 @@ namespace game
             UserData udat = UserData.GetInstance();
             int state = apdat.frmGame_.state_;
             this.lastTenant_ = udat.tenantList_.Contains(this.lastTenant_) ? this.lastTenant_ : null;
-            if (state != 0 && state != 6 && state != 7 && TenantData.tenantBuildMode != 5 || this.state_ != 0)
+            if (state != GameForm.STATE_MAIN && state != GameForm.STATE_SALE && state != GameForm.STATE_RENEWAL && TenantData.tenantBuildMode != 5 || this.state_ != 0)
             {
                 return;
             }
@@ -285,7 +285,7 @@ namespace game
                 this.lastTenant_ = this.subTenant_;
                 this.lastTouchType_ = 2;
             }
-            for (int i = 0; keyMoved && state == 0 && i < udat.humans_.Size() && this.subHuman_ == null; i++)
+            for (int i = 0; keyMoved && state == GameForm.STATE_MAIN && i < udat.humans_.Size() && this.subHuman_ == null; i++)
             {
                 Human human = (Human)udat.humans_.ElementAt(i);
                 if (human.address_[0] == camera_address[0] && human.address_[1] == camera_address[1])

@@ -20,9 +20,9 @@ namespace game
             return outMin + (value - inMin) * (outMax - outMin) / (inMax - inMin);
         }
 
-        public static bool ChRectHitRect(int x1, int y1, int w1, int h1, int x2, int y2, int w2, int h2, bool flag)
+        public static bool ChRectHitRect(int x1, int y1, int w1, int h1, int x2, int y2, int w2, int h2, bool inclusive)
         {
-            if (flag)
+            if (inclusive)
             {
                 return x1 <= x2 + w2 && x2 <= x1 + w1 && y1 <= y2 + h2 && y2 <= y1 + h1;
             }

@@ -328,7 +328,7 @@ namespace game
             Camera.ConvertGlobalToCamera(this.pos_, cpos);
             string name = this.objType_ == OBJTYPE_CLERK ? this.GetClerkData().name_ : this.GetCustomerData().name_;
             g.SetColor(this.objType_ == OBJTYPE_CLERK ? Graphics.GetColorOfRGB(0, 255, 255) : Graphics.GetColorOfRGB(255, 255, 255));
-            g.DrawString(name, (float)(cpos[0] - 12), (float)(cpos[1] - 28));
+            g.DrawString(name, cpos[0] - 12, cpos[1] - 28);
         }
 
         public void DrawFukidashi(Graphics g)

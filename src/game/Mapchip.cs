@@ -35,7 +35,7 @@ namespace game
         public static void Draw_buildRect(Graphics g, int x, int y)
         {
             g.SetColor(Graphics.GetColorOfRGB(126, 215, 250));
-            g.DrawString("□", (float)(x + 26), (float)(y - Camera.TR_H + 2));
+            g.DrawString("□", x + 26, y - Camera.TR_H + 2);
         }
 
         public Tenant GetTenant()

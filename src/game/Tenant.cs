@@ -72,7 +72,7 @@ namespace game
         public static void DrawTenant(Graphics g, TenantData tenantData, int x, int y, int inversion)
         {
             g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-            g.DrawString(tenantData.name_, (float)(x + 2), (float)(y + 2));
+            g.DrawString(tenantData.name_, x + 2, y + 2);
         }
 
         public void Draw(Graphics g, int[] cpos)
@@ -86,12 +86,12 @@ namespace game
             }
             if (this.state_ == 0)
             {
-                g.DrawString("工事中" + this.stoneIn_ + "/" + this.buildStoneNum_, (float)(cpos[0] + 2), (float)(top + 14));
+                g.DrawString("工事中" + this.stoneIn_ + "/" + this.buildStoneNum_, cpos[0] + 2, top + 14);
             }
             else if (this.saleState_ == 1)
             {
                 g.SetColor(Graphics.GetColorOfRGB(255, 255, 0));
-                g.DrawString("SALE", (float)(cpos[0] + 2), (float)(top + 14));
+                g.DrawString("SALE", cpos[0] + 2, top + 14);
             }
         }
 
@@ -145,18 +145,18 @@ namespace game
             }
         }
 
-        public static void SetCapStoneBonus(bool flag, int[] capStone)
+        public static void SetCapStoneBonus(bool add, int[] capStone)
         {
             UserData udat = UserData.GetInstance();
             for (int i = 0; i < udat.tenantList_.Size(); i++)
             {
                 Tenant tenant = (Tenant)udat.tenantList_.ElementAt(i);
                 bool under = tenant.baseAddress_[1] <= capStone[1] && tenant.baseAddress_[0] + tenant.tenantData_.sizeW_ - 1 >= capStone[0] && tenant.baseAddress_[0] <= capStone[0] + capStone[2];
-                tenant.temp_capStoneBonusEffect = flag && under;
+                tenant.temp_capStoneBonusEffect = add && under;
                 tenant.efCsCnt_ = 0;
                 if (under)
                 {
-                    tenant.capStoneBonus_ += flag ? CAPSTONE_BONUS : -CAPSTONE_BONUS;
+                    tenant.capStoneBonus_ += add ? CAPSTONE_BONUS : -CAPSTONE_BONUS;
                     tenant.UpdateTenantParam();
                 }
             }
@@ -170,7 +170,7 @@ namespace game
         public static void Draw_efSetCapStone(Graphics g, int[] pos, int type, int animeIndex)
         {
             g.SetColor(Graphics.GetColorOfRGB(255, 255, 0));
-            g.DrawString(EF_CS_TEXT[animeIndex % EF_CS_TEXT.Length], (float)pos[0], (float)(pos[1] - 20 - EF_CS_DATA[animeIndex][0]));
+            g.DrawString(EF_CS_TEXT[animeIndex % EF_CS_TEXT.Length], pos[0], pos[1] - 20 - EF_CS_DATA[animeIndex][0]);
         }
 
         public static void Draw_efSetCapStone_tenant(Graphics g, int[] pos, int animeIndex, TenantData tenantData)

@@ -90,7 +90,7 @@ namespace game
 
         public int[] tradeData_ = new int[9];
 
-        public int[][][] records_ = (int[][][])JTool.MakeArray<int[][][]>(new int[]{12, 5, 2});
+        public int[][][] records_ = JTool.MakeArray<int[][][]>(new int[]{12, 5, 2});
 
         public int chClerkRoomMonth_ = 3;
 
@@ -167,14 +167,14 @@ namespace game
         {
             string name = dispHuman_.objType_ == Human.OBJTYPE_CLERK ? dispHuman_.GetClerkData().name_ : dispHuman_.GetCustomerData().name_;
             g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-            g.DrawString(name + " " + "↑→↓←"[dispDirect_], (float)(x - 12), (float)(y - 28));
-            g.DrawString(Human.SEB_NAME[dispHuman_.seb_] + animeIndex, (float)(x - 12), (float)(y - 14));
+            g.DrawString(name + " " + "↑→↓←"[dispDirect_], x - 12, y - 28);
+            g.DrawString(Human.SEB_NAME[dispHuman_.seb_] + animeIndex, x - 12, y - 14);
         }
 
         public int GetElapsedMonth()
         {
             SaveData save = AppData.GetInstance().save_;
-            return save.ints[1] * 12 + save.ints[2] - 3;
+            return save.ints[FormCommon.SINT_SELECT_YEAR] * 12 + save.ints[FormCommon.SINT_SELECT_MONTH] - 3;
         }
 
         public Tenant GetEntrance()
@@ -256,7 +256,7 @@ namespace game
             {
                 need += this.tbNeedData_[i];
             }
-            return System.Math.Max(60, 300 - need);
+            return Math.Max(60, 300 - need);
         }
 
         public void Update()
@@ -384,7 +384,7 @@ namespace game
             }
             int[] sun = new int[]{apdat.map_.skyIndex_ == 0 ? 120 : 200, 28};
             g.SetColor(Graphics.GetColorOfRGB(255, 200, 0));
-            g.DrawString(new string[]{"☀", "夕日", "☾"}[apdat.map_.skyIndex_], (float)sun[0], (float)sun[1]);
+            g.DrawString(new string[]{"☀", "夕日", "☾"}[apdat.map_.skyIndex_], sun[0], sun[1]);
             int[] cpos = new int[2];
             for (int y = 0; y < game.Map.HEIGHT; y++)
             {
@@ -419,7 +419,7 @@ namespace game
                 {
                     Camera.ConvertScreenToCamera(game.Map.MAPCHIP_SPOS[capStone[1] + 1][x], cpos);
                     g.SetColor(Graphics.GetColorOfRGB(255, 215, 0));
-                    g.DrawString("△", (float)(cpos[0] + 14), (float)(cpos[1] - 20));
+                    g.DrawString("△", cpos[0] + 14, cpos[1] - 20);
                 }
             }
             VehicleManager.GetInstance().Draw(g);
@@ -459,7 +459,7 @@ namespace game
                 text += "から帰還";
             }
             g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-            g.DrawString(text, (float)(236 - new Font().StringWidth(text)), 180f);
+            g.DrawString(text, 236 - new Font().StringWidth(text), 180f);
         }
 
         public void Draw1SizeRect(Graphics g, int x, int y)
@@ -470,7 +470,7 @@ namespace game
         public int GetOyBtmBar(int type)
         {
             GameForm form = AppData.GetInstance().frmGame_;
-            int slide = form.state_ == 0 || TenantData.tenantBuildMode == 5 || form.state_ == 7 ? System.Math.Min(this.cntDispBtmBar, BTMBAR_SLIDE) : BTMBAR_SLIDE;
+            int slide = form.state_ == GameForm.STATE_MAIN || TenantData.tenantBuildMode == 5 || form.state_ == GameForm.STATE_RENEWAL ? Math.Min(this.cntDispBtmBar, BTMBAR_SLIDE) : BTMBAR_SLIDE;
             int y = 240 - (this.dispBtmBar_ ? slide * 22 / BTMBAR_SLIDE : 0);
             return type == 0 ? y : y - 22;
         }
@@ -512,7 +512,7 @@ namespace game
                     digNum += clerk.work_ == ClerkData.WORK_DIG ? 1 : 0;
                     for (int i = 0; i < skillTop.Length; i++)
                     {
-                        skillTop[i] = System.Math.Max(skillTop[i], clerk.skill_[i]);
+                        skillTop[i] = Math.Max(skillTop[i], clerk.skill_[i]);
                     }
                 }
             }
@@ -527,8 +527,8 @@ namespace game
                 countryValues[i] = apdat.countryData_[i].countryValue_;
             }
             this.SetPyramidCharmAndPPower();
-            data[0] = new JInteger(apdat.save_.ints[1]);
-            data[1] = new JInteger((int)System.Math.Min(apdat.save_.lngs[0], int.MaxValue));
+            data[0] = new JInteger(apdat.save_.ints[FormCommon.SINT_SELECT_YEAR]);
+            data[1] = new JInteger((int)Math.Min(apdat.save_.lngs[FormCommon.SLNG_MONEY_0], int.MaxValue));
             data[2] = new JInteger(this.heartPoint_);
             data[3] = new JInteger(this.dispPyramidParam_[0]);
             data[4] = new JInteger(this.dispPyramidParam_[1]);
@@ -540,7 +540,7 @@ namespace game
             data[10] = skillTop;
             data[11] = new JInteger(this.stamp_data_[3]);
             data[12] = new JInteger(this.pyramidRank_);
-            data[13] = (int[])this.rankUpMonth_.Clone();
+            data[13] = this.rankUpMonth_.Clone();
             data[14] = new JInteger(this.GetPyramidTopY() + 1);
             data[15] = new JInteger(stoneNum);
             data[16] = new int[]{digNum, this.stoneDeliveredNum_, this.rockBrokenNum_};
@@ -549,7 +549,7 @@ namespace game
 
         public void RecordReset()
         {
-            this.records_ = (int[][][])JTool.MakeArray<int[][][]>(new int[]{12, 5, 2});
+            this.records_ = JTool.MakeArray<int[][][]>(new int[]{12, 5, 2});
         }
 
         public void UpdateSnakeShopNum()
@@ -602,7 +602,7 @@ namespace game
             }
         }
 
-        public void ChCreateStampRequest(bool flag)
+        public void ChCreateStampRequest(bool onlyOne)
         {
             for (int j = 0; j < AppData.GetInstance().stampRequestData_.Length; j++)
             {
@@ -615,7 +615,7 @@ namespace game
                 if (requestData.state_ == 1 && requestData.appearMonth_ <= this.GetElapsedMonth() && !requested)
                 {
                     this.stampRequestList_.AddElement(Request.CreateStampRequest(requestData));
-                    if (flag)
+                    if (onlyOne)
                     {
                         return;
                     }
@@ -629,7 +629,7 @@ namespace game
             for (int i = 0; i < apdat.countryData_.Length; i++)
             {
                 CountryData countryData = apdat.countryData_[i];
-                if (countryData.state_ == 0 && countryData.appearYear_ <= apdat.save_.ints[1])
+                if (countryData.state_ == 0 && countryData.appearYear_ <= apdat.save_.ints[FormCommon.SINT_SELECT_YEAR])
                 {
                     countryData.ChangeState(1);
                     SubForm subForm = new SubForm(96);
@@ -646,7 +646,7 @@ namespace game
             for (int i = 0; i < apdat.customerData_.Length; i++)
             {
                 CustomerData customerData = apdat.customerData_[i];
-                if (customerData.state_ == 0 && !BitUtil.Check(customerData.flag_, 2) && customerData.appearYear_ <= apdat.save_.ints[1])
+                if (customerData.state_ == 0 && !BitUtil.Check(customerData.flag_, 2) && customerData.appearYear_ <= apdat.save_.ints[FormCommon.SINT_SELECT_YEAR])
                 {
                     customerData.ChangeState(2);
                     SubForm subForm = new SubForm(95);
@@ -663,7 +663,7 @@ namespace game
             for (int i = 0; i < apdat.clerkData_.Length; i++)
             {
                 ClerkData clerkData = apdat.clerkData_[i];
-                if (clerkData.state_ == 0 && !BitUtil.Check(clerkData.flag_, 2) && clerkData.appearYear_ <= apdat.save_.ints[1])
+                if (clerkData.state_ == 0 && !BitUtil.Check(clerkData.flag_, 2) && clerkData.appearYear_ <= apdat.save_.ints[FormCommon.SINT_SELECT_YEAR])
                 {
                     clerkData.ChangeState(2);
                     SubForm subForm = new SubForm(82);
@@ -753,7 +753,7 @@ namespace game
             }
             for (int i = 0; i < this.tbNeedData_.Length; i++)
             {
-                this.tbNeedData_[i] = DEBUG_CALNEED_MAX == 1 ? TenantData.TB_VALUEMAX[i] : System.Math.Min(this.tbNeedData_[i], TenantData.TB_VALUEMAX[i]);
+                this.tbNeedData_[i] = DEBUG_CALNEED_MAX == 1 ? TenantData.TB_VALUEMAX[i] : Math.Min(this.tbNeedData_[i], TenantData.TB_VALUEMAX[i]);
             }
         }
 

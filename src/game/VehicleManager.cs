@@ -1,5 +1,4 @@
 using kairo.unity.ui;
-using main;
 
 namespace game
 {
@@ -52,13 +51,13 @@ namespace game
             UserData udat = UserData.GetInstance();
             Camera.ConvertScreenToCamera(Map.MAPCHIP_SPOS[udat.truckAddress_[1]][udat.truckAddress_[0]], cpos);
             g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-            g.DrawString(VEHICLE_NAME[0], (float)(cpos[0] + 2), (float)(cpos[1] - 38));
-            g.DrawString("石" + udat.truckStoneNum_, (float)(cpos[0] + 2), (float)(cpos[1] - 24));
+            g.DrawString(VEHICLE_NAME[0], cpos[0] + 2, cpos[1] - 38);
+            g.DrawString("石" + udat.truckStoneNum_, cpos[0] + 2, cpos[1] - 24);
             for (int i = 0; i < this.vehicles_.Size(); i++)
             {
                 int[] vehicle = (int[])this.vehicles_.ElementAt(i);
                 Camera.ConvertScreenToCamera(Map.MAPCHIP_SPOS[vehicle[2]][vehicle[1]], cpos);
-                g.DrawString(VEHICLE_NAME[vehicle[0]], (float)(cpos[0] + 2), (float)(cpos[1] - 38));
+                g.DrawString(VEHICLE_NAME[vehicle[0]], cpos[0] + 2, cpos[1] - 38);
             }
         }
     }

@@ -114,8 +114,8 @@ namespace main
             this.resSound_ = new Resource(0, 0, sounds);
             this.save_ = new SaveData(64, 4, 4);
             this.sysSave_ = new SaveData(16, 1, 1);
-            this.sysSave_.ints[3] = 3;
-            this.sysSave_.ints[4] = 3;
+            this.sysSave_.ints[FormCommon.SSINT_BGM_VOLUME] = 3;
+            this.sysSave_.ints[FormCommon.SSINT_SE_VOLUME] = 3;
             this.tenantData_ = (TenantData[])AppData.Load("tenants", typeof(TenantData));
             this.clerkData_ = (ClerkData[])AppData.Load("clerks", typeof(ClerkData));
             this.customerData_ = (CustomerData[])AppData.Load("customers", typeof(CustomerData));
@@ -164,7 +164,7 @@ namespace main
             UserData udat = UserData.GetInstance();
             this.save_.ints[1] = 0;
             this.save_.ints[2] = 3;
-            this.save_.lngs[0] = 3000;
+            this.save_.lngs[FormCommon.SLNG_MONEY_0] = 3000;
             this.save_.strs[0] = "ピラミッド建設団";
             this.save_.strs[1] = "ファラオ";
             for (int x = 6; x < game.Map.WIDTH; x++)
@@ -284,19 +284,19 @@ namespace main
 
         public void AddMoney(int money, int type)
         {
-            this.save_.lngs[0] += money;
-            UserData.GetInstance().records_[this.save_.ints[2]][type][0] += money;
+            this.save_.lngs[FormCommon.SLNG_MONEY_0] += money;
+            UserData.GetInstance().records_[this.save_.ints[FormCommon.SINT_SELECT_MONTH]][type][0] += money;
         }
 
         public void SubMoney(int money, int type)
         {
-            this.save_.lngs[0] -= money;
-            UserData.GetInstance().records_[this.save_.ints[2]][type][1] += money;
+            this.save_.lngs[FormCommon.SLNG_MONEY_0] -= money;
+            UserData.GetInstance().records_[this.save_.ints[FormCommon.SINT_SELECT_MONTH]][type][1] += money;
         }
 
         public bool ChPayMoney(int money)
         {
-            return money <= this.save_.lngs[0];
+            return money <= this.save_.lngs[FormCommon.SLNG_MONEY_0];
         }
 
         public EventData GetEventData(int eventId)
@@ -354,9 +354,9 @@ namespace main
             switch (name)
             {
                 case "week":
-                    return this.save_.ints[3];
+                    return this.save_.ints[FormCommon.SINT_SELECT_WEEK];
                 case "money":
-                    return this.save_.lngs[0];
+                    return this.save_.lngs[FormCommon.SLNG_MONEY_0];
                 case "tenants":
                     return UserData.GetInstance().tenantList_.Size();
             }
@@ -493,7 +493,7 @@ namespace main
         public void Draw_helpMessage(Graphics g, string message, int y)
         {
             g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-            g.DrawString(message, 4f, (float)(y - 14));
+            g.DrawString(message, 4f, y - 14);
         }
 
         public void ClearZSortObjects()
@@ -546,7 +546,7 @@ namespace main
 
         public void DrawNumImage(Graphics g, int sebId, string prefix, long value, string suffix, int x, int y, int anchor)
         {
-            g.DrawString(prefix + value + suffix, (float)x, (float)y);
+            g.DrawString(prefix + value + suffix, x, y);
         }
 
         public void DrawNumImage(Graphics g, int sebId, string prefix, long value, string suffix, int x, int y, int anchor, int digits)
@@ -561,19 +561,19 @@ namespace main
 
         public void DrawSeb(Graphics g, int x, int y, Seb seb, Image image, int frame)
         {
-            seb.DrawFrame(g, (float)x, (float)y, new Image[]{image}, frame, 0);
+            seb.DrawFrame(g, x, y, new Image[]{image}, frame, 0);
         }
 
         public void DrawSebScale(Graphics g, int x, int y, Seb seb, int frame, int w, int h, int scaleX, int scaleY)
         {
-            seb.DrawFrame(g, (float)x, (float)y, this.resCom_.img, frame, 0);
+            seb.DrawFrame(g, x, y, this.resCom_.img, frame, 0);
         }
 
         public void DrawMoney(Graphics g, int x, int y, int money, int sebId, int digits)
         {
             string text = AppData.CommaSeparate(money);
             g.SetColor(sebId == 36 ? Graphics.GetColorOfRGB(255, 0, 0) : Graphics.GetColorOfRGB(255, 255, 255));
-            g.DrawString(text, (float)(x - new Font().StringWidth(text)), (float)y);
+            g.DrawString(text, x - new Font().StringWidth(text), y);
         }
 
         public void Draw_minusMoney(Graphics g, int x, int y, int money, int sebId)
@@ -584,7 +584,7 @@ namespace main
         public void DrawFukidashi(Graphics g, int x, int y, int fukidashiId)
         {
             g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-            g.DrawString(Human.GetFukidashiText(fukidashiId), (float)x, (float)y);
+            g.DrawString(Human.GetFukidashiText(fukidashiId), x, y);
         }
     }
 }

@@ -44,8 +44,7 @@ namespace main
                 return false;
             }
             Offscreen.RenderAll();
-            Graphics g = new Graphics(this.screen_);
-            formMan.Draw(g);
+            formMan.Draw(new Graphics(this.screen_));
             this.view_.Draw(new Graphics(this.screen_));
             return true;
         }

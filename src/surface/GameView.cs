@@ -30,8 +30,6 @@ namespace surface
             }
             TouchEffect effect = new TouchEffect();
             effect.type_ = type;
-            effect.x_ = x;
-            effect.y_ = y;
             effect.time_ = time;
             effect.arg_ = arg;
             this.effects_.AddElement(effect);
@@ -71,7 +69,7 @@ namespace surface
             {
                 g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
                 g.DrawString(top.softLabel_[0], 2f, 228f);
-                g.DrawString(top.softLabel_[1], (float)(this.GetGameWidth() - 2 - new Font().StringWidth(top.softLabel_[1])), 228f);
+                g.DrawString(top.softLabel_[1], this.GetGameWidth() - 2 - new Font().StringWidth(top.softLabel_[1]), 228f);
             }
         }
     }

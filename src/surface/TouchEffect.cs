@@ -4,10 +4,6 @@ namespace surface
     {
         public int type_;
 
-        public int x_;
-
-        public int y_;
-
         public int time_;
 
         public object arg_;
