@@ -180,7 +180,7 @@ namespace tests
             Assert.Equal(new int[]{10, 10, 20, 20, 10, 10, 20, 20}, Array.ConvertAll(below, t => t.param_));
             Assert.Equal(new bool[]{false, false, true, true, false, false, true, true}, Array.ConvertAll(below, t => t.temp_capStoneBonusEffect));
             Assert.Equal(new bool[]{true, false, false, false, false, true, false, false}, Array.ConvertAll(below, t => t.outTriangle_));
-            udat.AddSpPyaramidParam(5, 7);
+            udat.AddSpPyramidParam(5, 7);
             Assert.Equal(new int[]{105, 47}, udat.dispPyramidParam_);
             udat.ReleaseCapStone(new int[]{14, 2}, 1);
             Assert.Equal(new int[]{0, 1}, new int[]{udat.capStoneList_.Size(), udat.capstoneHaveNum_[0]});

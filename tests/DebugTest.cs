@@ -151,7 +151,7 @@ namespace tests
             UserData.DEBUG_TRADEFINISH = 1;
             play.Run("frames 1");
             Assert.Equal(2, udat.tradeData_[0]);
-            udat.AddSpPyaramidParam(0, UserData.RANK_POWER[1]);
+            udat.AddSpPyramidParam(0, UserData.RANK_POWER[1]);
             udat.SetPyramidCharmAndPPower();
             Assert.Equal(1, udat.pyramidRank_);
             UserData.DEBUG_RANKUP_OK = 1;

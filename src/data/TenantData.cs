@@ -283,7 +283,7 @@ namespace data
             }
         }
 
-        public static void DesutructStair(int[] address, bool update)
+        public static void DestructStair(int[] address, bool update)
         {
             Mapchip.GetMapchip(address[0], address[1]).stair_ = null;
             if (update)
@@ -292,7 +292,7 @@ namespace data
             }
         }
 
-        public static void DesutructRoad(int[] address, bool update)
+        public static void DestructRoad(int[] address, bool update)
         {
             Mapchip.GetMapchip(address[0], address[1]).SetRoad(false);
             if (update)
@@ -303,7 +303,7 @@ namespace data
 
         public static void DestructRoad(int[] address)
         {
-            DesutructRoad(address, true);
+            DestructRoad(address, true);
         }
 
         public static void DestructRock(int[] address, bool returnItem, bool update)

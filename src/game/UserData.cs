@@ -777,7 +777,7 @@ namespace game
             this.capstoneHaveNum_[capStoneId]--;
         }
 
-        public void AddSpPyaramidParam(int charm, int pPower)
+        public void AddSpPyramidParam(int charm, int pPower)
         {
             this.spCharm_ += charm;
             this.spPower_ += pPower;
